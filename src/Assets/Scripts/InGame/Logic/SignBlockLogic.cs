@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SignBlockLogic : MonoBehaviour
+{
+    public void SignBlockHide()
+    {
+        gameObject.SetActive(false);
+    }
+}
