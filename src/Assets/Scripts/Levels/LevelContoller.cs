@@ -8,6 +8,8 @@ using IxradexFramework.Helpers;
 
 public class LevelContoller: MonoBehaviour
 {
+    public const int C_SELF_NUMBER = -1;
+    public const int C_NOT_SELF_NUMBER = -2;
     public LoadingImgUI LoadingImg;
     public TaskController TaskController;
     public GameObject TasksContainer;
@@ -201,6 +203,7 @@ public class LevelContoller: MonoBehaviour
         PanelControls.Init(this);
 		PanelAction.Init(this);
         PanelIntro.Init(this);
+        if (PanelTutorial != null) PanelTutorial.Init(this);
 
 		PanelAction.SetGoingTime(_timeOnGoing);
         PanelAction.UpdateTime(_totalTime);

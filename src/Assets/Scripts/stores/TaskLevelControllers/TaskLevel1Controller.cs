@@ -1,3 +1,5 @@
+namespace Stores
+{
     using System;
     using UnityEngine;
 
@@ -3340,3 +3342,4 @@
             }
         }
     }
+}

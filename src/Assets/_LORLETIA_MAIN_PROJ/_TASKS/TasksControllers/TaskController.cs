@@ -248,7 +248,7 @@ public class TaskController : MonoBehaviour
     {
       levelContoller.ChangeCurrentHeroWithAnim(dialogData.CurrentHero.CurrentHero);
     }
-    if (haveFileChanges && !levelContoller.TimerIsGoing())
+    if ((haveFileChanges || !dialogData.NotSaveProccess) && !levelContoller.TimerIsGoing())
     {
       levelContoller.HeroChangeCurrentIfAnotherForSave();
       levelContoller.HeroesTaskChangePosForSave(
@@ -318,7 +318,7 @@ public class TaskController : MonoBehaviour
     #region Save
 
     //После прекращения анимаций, все файлы с прогрессом будут сохраняться в файл
-    if (haveFileChanges && !levelContoller.TimerIsGoing())
+    if ((haveFileChanges || !dialogData.NotSaveProccess) && !levelContoller.TimerIsGoing())
     {
       RenlatiaLife.SaveTaskWorldOnly(_worldNum, false);
       RenlatiaLife.SaveUserStateOnly();

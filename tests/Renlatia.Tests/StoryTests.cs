@@ -1,0 +1,67 @@
+using IxradexFramework;
+using UnityEngine;
+using Xunit;
+
+public class StoryTests
+{
+	private static string Run(params string[] commands)
+	{
+		var output = "";
+		foreach (var c in commands)
+		{
+			output += Player.Execute(c);
+		}
+		return output;
+	}
+
+	private static void StartStory(int storyNum, GameLanguages language)
+	{
+		TestGame.Fresh();
+		TestGame.Restart("menu");
+		RenlatiaLife.SetLanguage(language);
+		RenlatiaLife.PlayStory(storyNum);
+		RenlatiaLife.SaveGame();
+		TestGame.Restart("story");
+	}
+
+	[Fact]
+	public void ShowsTheEpisodeOfStoryNumInTheCurrentLanguage()
+	{
+		StartStory(2, GameLanguages.Russian);
+		var shown = Run("show");
+		Assert.Contains("panel PanelStory2 shown", shown);
+		Assert.DoesNotContain("panel PanelStory1", shown);
+		Assert.Contains("Story1Text1: Иван нарушил закон", shown);
+		Assert.Contains("NextBtnTxt: Далее", shown);
+	}
+
+	[Fact]
+	public void NextSavesAndGoesToTheLevel()
+	{
+		StartStory(1, GameLanguages.English);
+		Run("click NextBtn", "wait 2");
+		Assert.Equal("level", Host.SceneName);
+		TestGame.Restart("menu");
+		Assert.False(RenlatiaLife.GlobalData.IsNewGame);
+	}
+
+	[Fact]
+	public void LastEpisodeNeedsASecondNextAfterItsAnimationThenGoesToTheMenu()
+	{
+		StartStory(8, GameLanguages.English);
+		var shown = Run("click NextBtn", "show", "click NextBtn");
+		Assert.Contains("PanelStory8 animation Step2", shown);
+		Assert.Contains("NextBtn is not interactable", shown);
+		Assert.Equal("story", Host.SceneName);
+		Run("wait 30", "click NextBtn", "wait 2");
+		Assert.Equal("menu", Host.SceneName);
+	}
+
+	[Fact]
+	public void BackKeyGoesOnToTheLevel()
+	{
+		StartStory(3, GameLanguages.English);
+		Run("key Escape", "wait 2");
+		Assert.Equal("level", Host.SceneName);
+	}
+}

@@ -1,0 +1,44 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Starts the game as a new process would: own data folder, clean host, store and RenlatiaLife state.
+public static class TestGame
+{
+	public static void Fresh()
+	{
+		var dir = Path.Combine(Path.GetTempPath(), "renlatia-tests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		Environment.SetEnvironmentVariable("RENLATIA_DATA", dir);
+		Clear();
+	}
+
+	public static void Restart(string scene)
+	{
+		Clear();
+		Player.Start(scene);
+	}
+
+	private static void Clear()
+	{
+		Host.Reset();
+		Store.Reset();
+		var type = typeof(RenlatiaLife);
+		foreach (var f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		{
+			if (!f.IsLiteral && !f.IsInitOnly)
+			{
+				f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			}
+		}
+		if (type.TypeInitializer != null)
+		{
+			type.TypeInitializer.Invoke(null, null);
+		}
+	}
+}
