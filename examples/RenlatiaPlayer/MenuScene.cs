@@ -1,8 +1,5 @@
 // Scene 0 (main menu) as the Unity scene holds it, built in code with placeholder art.
 using UnityEngine;
-using UnityEngine.UI;
-using IxradexFramework;
-using IxradexFramework.Helpers;
 
 public static class MenuScene
 {

@@ -3,8 +3,6 @@ using System;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
-using IxradexFramework;
-using IxradexFramework.Helpers;
 
 public static class Kit
 {

@@ -1,7 +1,5 @@
 // Scene 1 (story) as the Unity scene holds it, built in code with placeholder art.
 using UnityEngine;
-using UnityEngine.UI;
-using IxradexFramework;
 
 public static class StoryScene
 {

@@ -74,11 +74,6 @@ namespace UnityEngine
             return Id;
         }
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().Name + ")";
-        }
-
         private static bool IsNull(Object o)
         {
             return ReferenceEquals(o, null) || !o.IsAlive;
@@ -93,7 +88,7 @@ namespace UnityEngine
 
         public static Dictionary<Object, Object> CloneTree(GameObject source)
         {
-            Dictionary<Object, Object> map = new Dictionary<Object, Object>();
+            Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
             GameObject root = CopyObject(source, null, map, pairs);
             root.name = source.name + "(Clone)";

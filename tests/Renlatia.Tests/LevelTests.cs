@@ -97,7 +97,8 @@ public class LevelTests
 	{
 		SavedLevel(() => { });
 		Assert.Contains("hero Rich at (-30, -90) standing", Run("swipe left", "wait 30", "show"));
-		var shown = Run("key RightArrow", "key UpArrow", "wait 70", "show");
+		Assert.Contains("hero Rich at (-30, -90) standing", Run("key RightArrow", "wait 10", "key LeftArrow", "wait 15", "show"));
+		var shown = Run("key RightArrow", "wait 25", "key UpArrow", "wait 50", "show");
 		Assert.Contains("hero Rich at (-36, -74) standing", shown);
 		Assert.Contains("TaskDialogBtnTxt: Talk", shown);
 	}
@@ -165,6 +166,7 @@ public class LevelTests
 		Run("wait 40");
 		Assert.Equal("story", Host.SceneName);
 		Assert.Equal(2, RenlatiaLife.UserState.EpisodeNum);
+		Assert.Equal(new Vector2(34f, -288f), RenlatiaLife.UserState.HeroDatasChanges.Hero2Changes.Position);
 	}
 
 	[Fact]

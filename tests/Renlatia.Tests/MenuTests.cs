@@ -65,7 +65,7 @@ public class MenuTests
 		TestGame.Fresh();
 		TestGame.Restart("menu");
 		Assert.Contains("panel PanelAbout shown", Run("click AboutBtn", "show"));
-		Assert.DoesNotContain("panel PanelAbout", Run("click AboutCloseBtn", "click OptionBtn", "key Escape", "show"));
+		Assert.DoesNotContain("panel ", Run("click AboutCloseBtn", "click OptionBtn", "key Escape", "show"));
 		Assert.False(Host.QuitRequested);
 		Run("key Escape");
 		Assert.True(Host.QuitRequested);
@@ -76,7 +76,7 @@ public class MenuTests
 	{
 		TestGame.Fresh();
 		TestGame.Restart("menu");
-		Run("click PlayBtn", "wait 2");
+		Run("click PlayBtn");
 		Assert.Equal("story", Host.SceneName);
 	}
 
@@ -84,7 +84,7 @@ public class MenuTests
 	public void PlayPastEpisodeThreeNeedsTheFullGame()
 	{
 		StartAtStory(3);
-		Assert.Contains("panel PanelBuy shown", Run("click PlayBtn", "wait 2", "show"));
+		Assert.Contains("panel PanelBuy shown", Run("click PlayBtn", "show"));
 		Assert.Equal("menu", Host.SceneName);
 		Assert.False(RenlatiaLife.GameIsFullCache);
 	}
@@ -93,7 +93,8 @@ public class MenuTests
 	public void FailedPurchaseShowsTheMessageAndFreesTheBuyButton()
 	{
 		StartAtStory(4);
-		var shown = Run("click PlayBtn", "click BuyBtn", "wait 2", "show");
+		Assert.Contains("LogTxt: Restore failed", Run("click PlayBtn", "click RestoreBtn", "show"));
+		var shown = Run("click BuyBtn", "show");
 		Assert.Contains("LogTxt: Purchase of", shown);
 		Assert.Contains("button BuyBtn\n", shown.Replace("\r", ""));
 		Assert.False(RenlatiaLife.GlobalData.GameFull);

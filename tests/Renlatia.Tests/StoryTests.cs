@@ -36,32 +36,33 @@ public class StoryTests
 	}
 
 	[Fact]
-	public void NextSavesAndGoesToTheLevel()
+	public void NextGoesToTheLevel()
 	{
 		StartStory(1, GameLanguages.English);
-		Run("click NextBtn", "wait 2");
+		Run("click NextBtn");
 		Assert.Equal("level", Host.SceneName);
-		TestGame.Restart("menu");
-		Assert.False(RenlatiaLife.GlobalData.IsNewGame);
 	}
 
 	[Fact]
-	public void LastEpisodeNeedsASecondNextAfterItsAnimationThenGoesToTheMenu()
+	public void LastEpisodeNeedsASecondNextAfterItsAnimationThenSavesAndGoesToTheMenu()
 	{
 		StartStory(8, GameLanguages.English);
 		var shown = Run("click NextBtn", "show", "click NextBtn");
 		Assert.Contains("PanelStory8 animation Step2", shown);
 		Assert.Contains("NextBtn is not interactable", shown);
 		Assert.Equal("story", Host.SceneName);
-		Run("wait 30", "click NextBtn", "wait 2");
+		RenlatiaLife.UserState.MoneyEarn(20);
+		Run("wait 30", "click NextBtn");
 		Assert.Equal("menu", Host.SceneName);
+		TestGame.Restart("menu");
+		Assert.Equal(980020, RenlatiaLife.UserState.TotalMoney);
 	}
 
 	[Fact]
 	public void BackKeyGoesOnToTheLevel()
 	{
 		StartStory(3, GameLanguages.English);
-		Run("key Escape", "wait 2");
+		Run("key Escape");
 		Assert.Equal("level", Host.SceneName);
 	}
 }

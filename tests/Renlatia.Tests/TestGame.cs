@@ -10,11 +10,17 @@ using Xunit;
 // Starts the game as a new process would: own data folder, clean host, store and RenlatiaLife state.
 public static class TestGame
 {
+	private static string _dir;
+
 	public static void Fresh()
 	{
-		var dir = Path.Combine(Path.GetTempPath(), "renlatia-tests", Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dir);
-		Environment.SetEnvironmentVariable("RENLATIA_DATA", dir);
+		if (_dir != null && Directory.Exists(_dir))
+		{
+			Directory.Delete(_dir, true);
+		}
+		_dir = Path.Combine(Path.GetTempPath(), "renlatia-tests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(_dir);
+		Environment.SetEnvironmentVariable("RENLATIA_DATA", _dir);
 		Clear();
 	}
 

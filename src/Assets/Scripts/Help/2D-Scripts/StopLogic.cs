@@ -59,7 +59,7 @@ public class StopLogic : MonoBehaviour
 		}
 
 		// Stopper: with no exit open the hero stops on the point; Dynamic: it runs on or turns into the direction given in advance.
-		if (entity is HeroMan && RenlatiaLife.ControlType == RenlatiaLife.ControlTypes.Stopper && false)
+		if (entity is HeroMan && RenlatiaLife.ControlType == RenlatiaLife.ControlTypes.Stopper && IsIntersection())
 		{
 			entity.SetMightMoveDir(false, false, false, false);
 			entity.CheckpointRun(transform.position);
