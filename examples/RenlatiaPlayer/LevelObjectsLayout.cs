@@ -10,11 +10,11 @@ using Stores;
 // by giving its direction in advance (the first open exit that way), a corridor end stops the hero:
 //   Up, Right+Down: trap bay (K1; Right/Left runs over the hlop trap)   Up, Right+Up: static fire
 //   Up, Right: ZR; then Up+Left: jumper (Up; its landing's button turns it Down onto CR), Up+Right: task 22 dot,
-//     quest door Door5 (+30 behind it), Up: ZRU, then Left: the exit
+//     Up: ZRU, then Left: the exit, Right: through quest door Door5 (task 22 opens it) to +30
 //   Up, Left+Up: enemy        Up, Left+Down: enemy that Rich bows out
 //   Up, Left: ZL; then Up+Right: swamp golem, Up+Left: rolling stones, Up: ZLU (Right: timed door, +15 behind it);
 //     from ZLU Down+Left: tutorial point and the ground button opening that door; going down to ZL closes it again
-// Keys: on the way up to Z1, on CR, on the arm to task 22; the item (5, the pen key) lies on CL.
+// Keys: on the way up to Z1, on CR, on the arm to task 22; the item (5, the pen key, that task 22 asks for) lies on CR.
 // Uses the level scene's objects: the exit (moved here), Door5 (placed here), Enemies1 (episode 1's enemies),
 // and the Tasks, Signs and Items containers.
 public static class LevelObjectsLayout
@@ -26,6 +26,7 @@ public static class LevelObjectsLayout
 		var root = Kit.Obj("LevelObjects", levelRoot);
 		var stops = Kit.Obj("ObjectStops", root);
 
+		// RollstoneStarterLogic loads the stone prefab and rolls its stones inside the object named "Enemies".
 		BuildRollstonePrefab();
 		Kit.Obj("Enemies", root);
 
@@ -34,8 +35,10 @@ public static class LevelObjectsLayout
 		Pickup<GoldKeyLogic>("GoldKey1", root, -44, -82);
 		Pickup<PrizeTimeLogic>("PrizeTime5", root, -40, -82).AddTime = PrizeTimes.Second5;
 		Pickup<MoneyLogic>("Coin", root, -36, -82);
-		Decor<AnimalLogic>("AnimalCow", root, -34, -78);
-		Decor<FiendLogic>("Fiend", root, -34, -86);
+		var cow = Kit.Add<AnimalLogic>(Decor("AnimalCow", root, -34, -78));
+		cow.Anim = Kit.Add<Animator>(cow.gameObject);
+		var fiend = Kit.Add<FiendLogic>(Decor("Fiend", root, -34, -86));
+		fiend.Anim = Kit.Add<Animator>(fiend.gameObject);
 
 		var sign = Kit.Add<SignDotLogic>(Place("SignDot", lc.SignContainer, -50, -82));
 		sign.SignIndexNum = 1;
@@ -47,7 +50,7 @@ public static class LevelObjectsLayout
 		Kit.Add<SignBlockLogic>(sign.AnimObject);
 		sign.Anim = Kit.Add<Animator>(sign.AnimObject);
 
-		#region CR: trap bay, fire, jumper, task 22 and Door5, the exit
+		#region CR: trap bay, fire, the item, jumper, task 22, the exit and Door5
 
 		Stop(stops, -50, -70, false, true, true, true);
 		Stop(stops, -40, -70, true, true, false, false);
@@ -59,6 +62,10 @@ public static class LevelObjectsLayout
 		Stop(stops, -50, -58, true, true, false, true);
 		Pickup<StaticFireLogic>("StaticFire", root, -55, -58);
 		Stop(stops, -60, -58, false, false, true, false);
+		var item = Pickup<ItemLogic>("ItemPenKey", tc.ObjectWithItems, -50, -53);
+		item.ItemIndex = ItemsDTO.World1Item5PenForSheepKey;
+		item.CubeObject = Kit.Obj("Cube", item.gameObject);
+		item.QuadObject = Kit.Obj("Quad", item.gameObject);
 		Stop(stops, -50, -48, false, true, false, true);
 		Stop(stops, -50, -42, true, false, false, true);
 
@@ -72,25 +79,23 @@ public static class LevelObjectsLayout
 
 		Stop(stops, -70, -42, true, true, true, true);
 		Pickup<GoldKeyLogic>("GoldKey3", root, -70, -38);
-		var task22 = Stop(stops, -70, -34, false, false, false, true);
-		var behindDoor5 = Stop(stops, -70, -26, false, false, false, false);
-		Pickup<PrizeTimeLogic>("PrizeTime30", root, -70, -27).AddTime = PrizeTimes.Second30;
+		Stop(stops, -70, -34, false, false, false, true);
 		TaskDot(lc.TasksContainer, TasksDTO.World1Task22CathyConversation, -70, -34);
-		tc.Door5.transform.localPosition = new Vector3(-70f, -1.5f, -30f);
-		tc.Door5.CheckpointRef1 = task22;
+
+		var zru = Stop(stops, -80, -42, false, false, true, true);
+		Stop(stops, -80, -52, false, true, false, false);
+		lc.ExitLogic.transform.localPosition = new Vector3(-80f, -1.5f, -52f);
+		var behindDoor5 = Stop(stops, -80, -32, false, false, false, false);
+		Pickup<PrizeTimeLogic>("PrizeTime30", root, -80, -34).AddTime = PrizeTimes.Second30;
+		tc.Door5.transform.localPosition = new Vector3(-80f, -1.5f, -37f);
+		tc.Door5.CheckpointRef1 = zru;
 		tc.Door5.Checkpoint1DirOpen = LevelCheckpointDirection.Right;
 		tc.Door5.CheckpointRef2 = behindDoor5;
 		tc.Door5.Checkpoint2DirOpen = LevelCheckpointDirection.Left;
 
-		Stop(stops, -80, -42, false, false, true, true);
-		Stop(stops, -80, -52, false, true, false, false);
-		lc.ExitLogic.transform.localPosition = new Vector3(-80f, -1.5f, -52f);
-
 		#endregion
 
-		#region CL: enemies, the item, golem, rolling stones, ground buttons and the timed door
-
-		Pickup<ItemLogic>("ItemPenKey", tc.ObjectWithItems, -50, -100).ItemIndex = ItemsDTO.World1Item5PenForSheepKey;
+		#region CL: enemies, golem, rolling stones, ground buttons and the timed door
 
 		Stop(stops, -50, -94, true, true, false, true);
 		Stop(stops, -54, -94, true, false, true, false);
@@ -147,7 +152,7 @@ public static class LevelObjectsLayout
 
 		#endregion
 
-		Kit.ExtraShow += sb => Show(sb, tc);
+		Kit.ExtraShow += sb => Show(sb, tc, door, jumper, sign, golem, new[] { cow.Anim, fiend.Anim });
 	}
 
 	#region Pieces
@@ -178,28 +183,20 @@ public static class LevelObjectsLayout
 	{
 		var go = Place(name, parent, x, y);
 		var logic = Kit.Add<T>(go);
-		var item = logic as ItemLogic;
 		var anim = typeof(T).GetField("Anim");
-		if (item != null)
-		{
-			item.CubeObject = Kit.Obj("Cube", go);
-			item.QuadObject = Kit.Obj("Quad", go);
-			item.Anim = Kit.Add<Animator>(Kit.Obj("ItemModel", go));
-		}
-		else if (anim != null)
+		if (anim != null)
 		{
 			anim.SetValue(logic, Kit.Add<Animator>(go));
 		}
 		return logic;
 	}
 
-	private static T Decor<T>(string name, GameObject parent, float x, float y) where T : MonoBehaviour
+	// A model without a collider.
+	private static GameObject Decor(string name, GameObject parent, float x, float y)
 	{
 		var go = Kit.Obj(name, parent);
 		go.transform.localPosition = new Vector3(x, -1.5f, y);
-		var logic = Kit.Add<T>(go);
-		typeof(T).GetField("Anim").SetValue(logic, Kit.Add<Animator>(go));
-		return logic;
+		return go;
 	}
 
 	private static EnemyRunLogic Enemy(string name, GameObject parent, float x, float y, params HeroMoveDirection[] directions)
@@ -251,27 +248,22 @@ public static class LevelObjectsLayout
 		return names.FirstOrDefault(anim.GetBool) ?? "-";
 	}
 
-	private static void Show(StringBuilder sb, TaskLevel1Controller tc)
+	private static void Show(StringBuilder sb, TaskLevel1Controller tc, DoorLogic door, JumperLogic jumper, SignDotLogic sign, SwampGolemLogic golem, Animator[] animals)
 	{
-		var lc = tc.GetLevelContoller();
-		var door = All<DoorLogic>().First();
-		var jumper = All<JumperLogic>().First();
-		var sign = All<SignDotLogic>().First(s => s.name == "SignDot");
-		sb.AppendLine("exit " + (lc.ExitLogic.Anim.LastTrigger == "Active" ? "open" : "closed") + "; door " + door.name + (door.IsOpen ? " open" : " closed")
+		var exit = tc.GetLevelContoller().ExitLogic;
+		sb.AppendLine("exit " + (exit.Anim.LastTrigger == "Active" ? "open" : "closed") + "; door " + door.name + (door.IsOpen ? " open" : " closed")
 			+ "; jumper " + jumper.JumpDir + "; sign " + (sign.AnimObject.activeSelf ? (sign.Anim.GetBool("Hide") ? "hiding" : "shown") : "hidden"));
 		sb.AppendLine("enemies: " + string.Join(", ", All<EnemyRunLogic>().Select(e => e.name + " " + At(e.transform)
 			+ (Pose(e.Anim, "Die1", "Die2", "Die3") != "-" ? " bowed out" : ""))));
-		var golem = All<SwampGolemLogic>().First();
 		sb.AppendLine("traps: golem " + At(golem.GolemObject.transform) + (golem.Anim.GetBool("Move") ? " walking" : "")
 			+ "; stones: " + string.Join(", ", All<RollstoneLogic>().Select(r => At(r.transform))));
-		var pickups = All<GoldKeyLogic>().Where(k => k.Anim.LastTrigger == null).Select(k => k.name)
-			.Concat(All<PrizeTimeLogic>().Where(p => p.Anim.LastTrigger == null).Select(p => p.name))
-			.Concat(All<MoneyLogic>().Where(m => m.Anim.LastTrigger == null).Select(m => m.name))
-			.Concat(All<ItemLogic>().Where(i => i.Anim.LastTrigger == null && i.Anim.gameObject.activeSelf).Select(i => i.name));
-		sb.AppendLine("to pick up: " + string.Join(", ", pickups));
+		var pickups = All<GoldKeyLogic>().Select(k => new { k.name, k.Anim }).Concat(All<PrizeTimeLogic>().Select(p => new { p.name, p.Anim }))
+			.Concat(All<MoneyLogic>().Select(m => new { m.name, m.Anim })).Concat(All<ItemLogic>().Select(i => new { i.name, i.Anim })).ToArray();
+		sb.AppendLine("to pick up: " + string.Join(", ", pickups.Where(p => p.Anim.LastTrigger == null).Select(p => p.name)));
+		sb.AppendLine("floating: " + string.Join(", ", pickups.Where(p => p.Anim.LastTrigger == "Float").Select(p => p.name)));
 		sb.AppendLine("poses: Perc1Logic " + Pose(tc.Perc1Logic.Anim, "Talking", "Idle") + ", Perc2Logic " + Pose(tc.Perc2Logic.Anim, "Standing", "TryWizard", "DoMagic")
 			+ ", PercBammerLogic " + Pose(tc.PercBammerLogic.Anim, "Standing", "Sitting", "Backing")
-			+ "; animals " + string.Join(", ", All<AnimalLogic>().Select(a => a.name + (a.Anim.enabled ? " moving" : " still"))));
+			+ "; animals " + string.Join(", ", animals.Select(a => a.name + (a.enabled ? " moving" : " still"))));
 	}
 
 	#endregion

@@ -21,10 +21,8 @@ public static class LevelScene
 		controllerObj.tag = "LevelController";
 		Kit.Add<AudioSource>(controllerObj);
 		var lc = Kit.Add<LevelContoller>(controllerObj);
-		var musicSource = Kit.Add<AudioSource>(Kit.Obj("MusicStingSource", controllerObj));
-		lc.MusicStingSource = musicSource;
-		lc.MusicSting = Kit.Clip("MusicSting");
-		foreach (var field in typeof(LevelContoller).GetFields().Where(f => f.FieldType == typeof(AudioClip) && f.Name != "MusicSting"))
+		lc.MusicStingSource = Kit.Add<AudioSource>(Kit.Obj("MusicStingSource", controllerObj));
+		foreach (var field in typeof(LevelContoller).GetFields().Where(f => f.FieldType == typeof(AudioClip)))
 		{
 			field.SetValue(lc, Kit.Clip(field.Name));
 		}
@@ -107,7 +105,7 @@ public static class LevelScene
 		Kit.Button("PauseBtn", canvas, lc.ShowPausePanel);
 		Kit.Button("ControlsBtn", canvas, lc.ShowControlTypePanel);
 
-		lc.PanelAction = BuildPanelAction(lc, canvas);
+		lc.PanelAction = BuildPanelAction(canvas);
 		BuildPanels(lc, canvas);
 
 		Kit.ExtraShow = sb => ExtraShow(sb, lc);
@@ -307,7 +305,7 @@ public static class LevelScene
 		return caption;
 	}
 
-	private static PanelActionUI BuildPanelAction(LevelContoller lc, GameObject canvas)
+	private static PanelActionUI BuildPanelAction(GameObject canvas)
 	{
 		var pa = Kit.Add<PanelActionUI>(Kit.Obj("PanelAction", canvas));
 		var root = pa.gameObject;
@@ -368,7 +366,8 @@ public static class LevelScene
 		Kit.Button("InventoryCloseBtn", invent.gameObject, pa.HideInventoryDialog);
 
 		pa.ExitOpenTxt = Caption("ExitOpenTxt", root, "The exit is open!", "Выход открыт!", false);
-		pa.QuestComplTxt = Caption("QuestComplTxt", root, "Quest completed!", "Задача выполнена!", false);
+		pa.QuestComplTxt = Kit.ImageButton("QuestComplTxt", root, "Quest completed!", "Задача выполнена!", pa.BigQuestCompletedTextHide);
+		pa.QuestComplTxt.gameObject.SetActive(false);
 		pa.PrizeTime5Txt = Caption("PrizeTime5Txt", root, "+5 sec", "+5 сек", false);
 		pa.PrizeTime15Txt = Caption("PrizeTime15Txt", root, "+15 sec", "+15 сек", false);
 		pa.PrizeTime30Txt = Caption("PrizeTime30Txt", root, "+30 sec", "+30 сек", false);
