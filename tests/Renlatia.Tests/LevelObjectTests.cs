@@ -41,8 +41,7 @@ public class LevelObjectTests
 	public void EnemyWalkingItsWayCatchesTheHeroAndTheLosePanelRestartsTheLevel()
 	{
 		Begin();
-		Go("Up", 60);
-		var enemies = Line(Run("show"), "enemies:");
+		var enemies = Line(Go("Up", 60), "enemies:");
 		Assert.NotEqual(enemies, Line(Run("wait 10", "show"), "enemies:"));
 		var shown = Go("Left Up", 90);
 		Assert.Contains("panel PanelLose shown", shown);
