@@ -49,6 +49,7 @@ public static class LevelObjectsLayout
 		sign.AnimObject = Kit.Obj("SignBlock", sign.gameObject, false);
 		Kit.Add<SignBlockLogic>(sign.AnimObject);
 		sign.Anim = Kit.Add<Animator>(sign.AnimObject);
+		sign.Anim.AddTriggerEvent("Hide", 0.5f, "SignBlockHide");
 
 		#region CR: trap bay, fire, the item, jumper, task 22, the exit and Door5
 

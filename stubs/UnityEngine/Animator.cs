@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Animator records its parameters; clip events attached by the host fire after a trigger.
+// Stand-in for the Unity engine: Animator records its parameters; clip events attached by the host fire after a trigger or a bool turned on.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -29,6 +29,10 @@ namespace UnityEngine
         public void SetBool(string name, bool value)
         {
             _bools[name] = value;
+            if (value)
+            {
+                Schedule(name);
+            }
         }
 
         public bool GetBool(string name)
@@ -42,15 +46,14 @@ namespace UnityEngine
             _floats[name] = value;
         }
 
-        public float GetFloat(string name)
-        {
-            float value;
-            return _floats.TryGetValue(name, out value) ? value : 0f;
-        }
-
         public void SetTrigger(string name)
         {
             LastTrigger = name;
+            Schedule(name);
+        }
+
+        private void Schedule(string name)
+        {
             foreach (TriggerEvent e in _events)
             {
                 if (e.Trigger == name)
@@ -60,7 +63,7 @@ namespace UnityEngine
             }
         }
 
-        // Host-side scene data, as an animation clip's event: `delay` s after SetTrigger(trigger),
+        // Host-side scene data, as an animation clip's event: `delay` s after SetTrigger(trigger) or SetBool(trigger, true),
         // `method` is called on every MonoBehaviour of this GameObject that has it.
         public void AddTriggerEvent(string trigger, float delay, string method)
         {

@@ -328,10 +328,5 @@ namespace UnityEngine
         {
             return minInclusive + (float)Generator.NextDouble() * (maxInclusive - minInclusive);
         }
-
-        public static int Range(int minInclusive, int maxExclusive)
-        {
-            return maxExclusive <= minInclusive ? minInclusive : Generator.Next(minInclusive, maxExclusive);
-        }
     }
 }

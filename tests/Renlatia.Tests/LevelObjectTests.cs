@@ -212,6 +212,7 @@ public class LevelObjectTests
 		Assert.DoesNotContain("Coin", shown);
 		Assert.Contains("sign shown", shown);
 		Assert.Contains("sign hiding", Go("Left", 10));
+		Assert.Contains("sign hidden", Run("wait 15", "show"));
 	}
 
 	[Fact]

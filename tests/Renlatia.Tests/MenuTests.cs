@@ -90,6 +90,16 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void StoreReceiptFoundAtStartOpensTheFullGame()
+	{
+		StartAtStory(3);
+		UnityEngine.Purchasing.Store.MarkPaidForTest("renlatia.fullgame");
+		Player.Start("menu");
+		Run("click PlayBtn");
+		Assert.Equal("story", Host.SceneName);
+	}
+
+	[Fact]
 	public void FailedPurchaseShowsTheMessageAndFreesTheBuyButton()
 	{
 		StartAtStory(4);
