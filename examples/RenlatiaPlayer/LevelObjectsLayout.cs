@@ -1,4 +1,4 @@
-// The level's own objects (enemies, traps, doors, keys, exit...) placed in the player's level; written by the level-objects helper.
+// The level's own objects (enemies, traps, doors, keys, exit...) placed in the player's level.
 using System.Linq;
 using System.Text;
 using UnityEngine;
