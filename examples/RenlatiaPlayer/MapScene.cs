@@ -36,11 +36,9 @@ public static class MapScene
 		map.TutorialBtn = Kit.ImageButton("TutorialBtn", canvas, "Tutorial", "Обучение", map.SoundClickSmall);
 		Kit.Button("BackBtn", canvas, map.GoToMain);
 
-		var substrate = Kit.Substrate(canvas);
-
 		var friendObj = Kit.Obj("PanelFriend", canvas, false);
 		var friend = map.PanelFriend = Kit.Add<PanelFriendUI>(friendObj);
-		friend.Substrate = substrate;
+		friend.Substrate = Kit.Substrate(canvas);
 		friend.PhotoImg = Kit.Image("FriendPhoto", friendObj);
 		friend.TitleBackText = Kit.Text("FriendNameBack", friendObj);
 		friend.TitleText = Kit.Text("FriendName", friendObj);
@@ -54,7 +52,7 @@ public static class MapScene
 
 		var livesObj = Kit.Obj("PanelLives", canvas, false);
 		var lives = map.PanelLives = Kit.Add<PanelLivesUI>(livesObj);
-		lives.Substrate = substrate;
+		lives.Substrate = Kit.Substrate(canvas);
 		lives.TitleBackText = Kit.Text("LivesTitleBack", livesObj);
 		lives.TitleText = Kit.Text("LivesTitle", livesObj);
 		lives.DescText = Kit.Text("LivesDesc", livesObj);
@@ -70,7 +68,7 @@ public static class MapScene
 
 		var rateObj = Kit.Obj("PanelRate", canvas, false);
 		var rate = map.PanelRate = Kit.Add<PanelRateUI>(rateObj);
-		rate.Substrate = substrate;
+		rate.Substrate = Kit.Substrate(canvas);
 		rate.TitleBackText = Kit.Text("RateTitleBack", rateObj);
 		rate.TitleText = Kit.Text("RateTitle", rateObj);
 		rate.DescText = Kit.Text("RateDesc", rateObj);

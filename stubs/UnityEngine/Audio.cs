@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: audio keeps its state (clip, playing, volume); no sound device is used.
+// Stand-in for the Unity engine: audio keeps its state (clip, playing); no sound device is used.
 namespace UnityEngine
 {
     public class AudioClip : Object
@@ -16,10 +16,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
 
         public bool isPlaying { get; private set; }
-
-        public float volume { get; set; } = 1f;
-
-        public AudioClip LastOneShot { get; private set; }
 
         public void Play()
         {
@@ -50,7 +46,7 @@ namespace UnityEngine
 
         public void PlayOneShot(AudioClip clip)
         {
-            LastOneShot = clip;
+            // a one-shot leaves no state behind; there is no sound device to play it on
         }
     }
 

@@ -26,7 +26,7 @@ namespace UnityEngine
         private static bool _building;
         private static int _pendingScene = -1;
 
-        public static float FrameTime = 1f / 30f;
+        private const float FrameTime = 1f / 30f;
 
         internal static int FrameCount;
         internal static double GameTime;

@@ -33,6 +33,15 @@ public class BuilderTests
 	}
 
 	[Fact]
+	public void CrossroadJumperAndButtonGoUnderTheirPlacersAtTheMarker()
+	{
+		var shown = Run("click ChangePositionUp", "click LobFour", "click PlaceJumper", "click PlaceDoorButton", "show");
+		Assert.Matches(@"PlacerStops/StopPoint_\d+ \(-2, -1\.44, 0\) rot \(0, 0, 0\) exits up right down left\n", shown);
+		Assert.Matches(@"PlacerButtons/Jumper_\d+ \(-2, -0\.469, 0\)", shown);
+		Assert.Matches(@"PlacerButtons/BtnDoor_\d+ \(-2, 0, 0\)", shown);
+	}
+
+	[Fact]
 	public void DoorIsWiredToTheTwoClosedStopsBesideIt()
 	{
 		var shown = Run("click PlaceDoorVert", "show");

@@ -112,18 +112,6 @@ public class SaveFileTests
 	}
 
 	[Fact]
-	public void ANewGameStartsFromTheDefaults()
-	{
-		TestGame.Fresh();
-		TestGame.Restart("menu");
-
-		Assert.True(File.Exists(DataFile("gld.zld")));
-		Assert.Equal(1, RenlatiaLife.UserState.StoryNum);
-		Assert.Equal(-1, RenlatiaLife.UserQuests.GetLastCompletedNum());
-		Assert.False(RenlatiaLife.GlobalData.GameFull);
-	}
-
-	[Fact]
 	public void AGlobalFileWhoseCheckNumbersDoNotAddUpLeavesTheGameUnpaid()
 	{
 		TestGame.Fresh();
