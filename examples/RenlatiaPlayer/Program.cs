@@ -1,5 +1,6 @@
 // The console player: does the engine host's part (scenes, frames, input) and takes typed commands.
 using System;
+using System.Globalization;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
@@ -186,6 +187,7 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Console.OutputEncoding = Encoding.UTF8;
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Player.Start(args.Length > 0 ? args[0] : "menu");
 		string line;
 		while (!Host.QuitRequested && (line = Console.ReadLine()) != null && line.Trim() != "quit")

@@ -60,6 +60,7 @@ public class LevelTests
 		RenlatiaLife.SetLanguage(GameLanguages.Russian);
 		TestGame.Restart("level");
 		Assert.Contains("IntroDescTxt: Поиски фермы", Run("show"));
+		Assert.Equal("Ок", Host.SceneObjects.First(o => o.name == "TutorialNextBtnTxt").GetComponent<UnityEngine.UI.Text>().text);
 	}
 
 	[Fact]

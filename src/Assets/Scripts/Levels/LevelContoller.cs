@@ -203,7 +203,7 @@ public class LevelContoller: MonoBehaviour
         PanelControls.Init(this);
 		PanelAction.Init(this);
         PanelIntro.Init(this);
-        if (PanelTutorial != null) PanelTutorial.Init(this);
+        PanelTutorial.Init(this);
 
 		PanelAction.SetGoingTime(_timeOnGoing);
         PanelAction.UpdateTime(_totalTime);
