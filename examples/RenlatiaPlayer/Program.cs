@@ -29,6 +29,7 @@ public static class Player
 
 	public static void Start(string sceneName)
 	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Register();
 		Host.LoadScene(sceneName);
 		Host.Frames(2);
@@ -187,7 +188,6 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Console.OutputEncoding = Encoding.UTF8;
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Player.Start(args.Length > 0 ? args[0] : "menu");
 		string line;
 		while (!Host.QuitRequested && (line = Console.ReadLine()) != null && line.Trim() != "quit")

@@ -27,7 +27,7 @@ public class MapTests
 		Assert.Contains("panel PanelFriend shown", shown);
 		Assert.Contains("FriendName: " + RenlatiaLife.GetString("Jumpuk", "Зайчишка"), shown);
 		Assert.Contains("FriendPhoto [SpriteFriend3]", shown);
-		Assert.Contains("FriendDesc: Very funky, but a good friend.", shown);
+		Assert.Contains("FriendDesc: " + RenlatiaLife.GetString("Very funky, but a good friend.", "Очень трусливый, но добрый друг."), shown);
 		Assert.DoesNotContain("panel PanelFriend", Run("click FriendCloseBtn", "show"));
 	}
 
