@@ -13,11 +13,6 @@ public class ImageButtonUI : MonoBehaviour
 
 	public void UpdateLanguage()
 	{
-		if (Caption == null)
-		{
-			return;
-		}
-
 		Caption.text = RenlatiaLife.GetString(TextEng, TextRus);
 	}
 

@@ -27,11 +27,6 @@ public class ToggleImageButtonUI : MonoBehaviour
 
 	public void UpdateLanguage()
 	{
-		if (Caption == null)
-		{
-			return;
-		}
-
 		Caption.text = RenlatiaLife.GetString(TextEng, TextRus);
 	}
 }
