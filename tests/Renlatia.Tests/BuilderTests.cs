@@ -7,12 +7,7 @@ public class BuilderTests
 	{
 		TestGame.Fresh();
 		TestGame.Restart("builder");
-		var output = "";
-		foreach (var c in commands)
-		{
-			output += Player.Execute(c);
-		}
-		return output.Replace("\r", "");
+		return TestGame.Run(commands);
 	}
 
 	[Fact]

@@ -3,17 +3,13 @@ using UnityEngine;
 using IxradexFramework;
 using Stores;
 using Xunit;
+using static TestGame;
 
 // The level objects as the player lays them out north of Rich's start (see LevelObjectsLayout): Up runs to Z1 (-50, -82),
 // Left/Right from there to the corridor ends ZL (-50, -122) and ZR (-50, -42); a direction given in advance turns into
 // the first side arm that way.
 public class LevelObjectTests
 {
-	private static string Run(params string[] commands)
-	{
-		return string.Concat(commands.Select(Player.Execute));
-	}
-
 	// Presses the keys (one frame each) and runs `frames` frames.
 	private static string Go(string keys, int frames)
 	{

@@ -4,17 +4,13 @@ using UnityEngine;
 using IxradexFramework;
 using Stores;
 using Xunit;
+using static TestGame;
 
 // The level as the player builds it: Rich starts at (-30, -82) between the stop points A (-30, -90) and C (-30, -74),
 // M (-30, -66) holds a hero changer, F (-36, -74) the wizard's task 7, N (-14, -90) the mayor's task 23, L (-44, -90)
 // behind the stone (Door1) the bank's task 29 (see LevelScene).
 public class LevelTests
 {
-	private static string Run(params string[] commands)
-	{
-		return string.Concat(commands.Select(Player.Execute));
-	}
-
 	private static TaskModel Task(int index)
 	{
 		return RenlatiaLife.Tasks.GetTaskModel(1, index);

@@ -1,18 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class MapTests
 {
-	private static string Run(params string[] commands)
-	{
-		var output = "";
-		foreach (var c in commands)
-		{
-			output += Player.Execute(c);
-		}
-		return output.Replace("\r", "");
-	}
-
 	private static void StartMap()
 	{
 		TestGame.Fresh();

@@ -1,18 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class MenuTests
 {
-	private static string Run(params string[] commands)
-	{
-		var output = "";
-		foreach (var c in commands)
-		{
-			output += Player.Execute(c);
-		}
-		return output;
-	}
-
 	private static void StartAtStory(int storyNum)
 	{
 		TestGame.Fresh();

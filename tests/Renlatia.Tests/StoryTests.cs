@@ -1,19 +1,10 @@
 using IxradexFramework;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class StoryTests
 {
-	private static string Run(params string[] commands)
-	{
-		var output = "";
-		foreach (var c in commands)
-		{
-			output += Player.Execute(c);
-		}
-		return output;
-	}
-
 	private static void StartStory(int storyNum, GameLanguages language)
 	{
 		TestGame.Fresh();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -22,6 +23,12 @@ public static class TestGame
 		Directory.CreateDirectory(_dir);
 		Environment.SetEnvironmentVariable("RENLATIA_DATA", _dir);
 		Clear();
+	}
+
+	// Runs the player's commands and returns what they printed.
+	public static string Run(params string[] commands)
+	{
+		return string.Concat(commands.Select(Player.Execute)).Replace("\r", "");
 	}
 
 	public static void Restart(string scene)
