@@ -51,6 +51,7 @@ public class SaveFileTests
 		TestGame.Restart("menu");
 
 		var user = RenlatiaLife.UserState;
+		user.GoNextWorld();
 		user.PlayStory(4);
 		user.EpisodeNum = 3;
 		user.MoneySpend(1500);
@@ -81,6 +82,7 @@ public class SaveFileTests
 		TestGame.Restart("menu");
 
 		user = RenlatiaLife.UserState;
+		Assert.Equal(2, user.WorldNum);
 		Assert.True(user.InStory);
 		Assert.Equal(4, user.StoryNum);
 		Assert.Equal(3, user.EpisodeNum);
@@ -109,6 +111,24 @@ public class SaveFileTests
 
 		Assert.True(RenlatiaLife.GlobalData.GameFull);
 		Assert.False(RenlatiaLife.GlobalData.IsNewGame);
+	}
+
+	[Fact]
+	public void AUserStateFileWithoutTheWorldNumberStillLoads()
+	{
+		TestGame.Fresh();
+		TestGame.Restart("menu");
+		RenlatiaLife.PlayStory(3);
+		RenlatiaLife.SaveGame();
+		var values = new SavedValues();
+		FileManager.Load("sl.zld", new List<FileManagedClass> { values });
+		values.Datas.RemoveAt(values.Datas.Count - 1);
+		FileManager.Save("sl.zld", new List<FileManagedClass> { values });
+
+		TestGame.Restart("menu");
+
+		Assert.Equal(3, RenlatiaLife.UserState.StoryNum);
+		Assert.Equal(1, RenlatiaLife.UserState.WorldNum);
 	}
 
 	[Fact]

@@ -191,6 +191,8 @@ public class UserStateData : FileManagedClass
             arrDatas.Add(new FileManagerData(FileManagerTypes.Boolean, hasTrash));
         }
 
+        arrDatas.Add(new FileManagerData(FileManagerTypes.Int32, WorldNum));
+
         return arrDatas;
     }
 
@@ -247,6 +249,12 @@ public class UserStateData : FileManagedClass
         for (int i = 0; i < max; i++)
         {
             _world1InventoryTrash[i] = (bool)datas[count++].DataValue;
+        }
+
+        // A file saved without the world number keeps the default one.
+        if (count < datas.Count)
+        {
+            WorldNum = (int)datas[count++].DataValue;
         }
     }
 
