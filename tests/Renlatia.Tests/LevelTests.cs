@@ -106,6 +106,7 @@ public class LevelTests
 		SavedLevel(() => { });
 		Run("click ControlsBtn", "click ControlStopperBtn", "click ControlsCloseBtn", "key RightArrow", "wait 40");
 		Assert.Contains("hero Rich at (-30, -74) standing", Run("show"));
+		Assert.Contains("hero Rich at (-36, -74) standing", Run("key UpArrow", "wait 40", "show")); // the point's exits open for the next move
 		TestGame.Restart("level");
 		var shown = Run("wait 50", "click ControlsBtn", "show");
 		Assert.Contains("ControlStopperBtnCheck", shown);

@@ -58,7 +58,7 @@ public class StopLogic : MonoBehaviour
 			return;
 		}
 
-		// Stopper: with no exit open the hero stops on the point; Dynamic: it runs on or turns into the direction given in advance.
+		// Stopper: with no exit open the hero stops on the point, then its exits open for the next move; Dynamic: it runs on or turns into the direction given in advance.
 		if (entity is HeroMan && RenlatiaLife.ControlType == RenlatiaLife.ControlTypes.Stopper && IsIntersection())
 		{
 			entity.SetMightMoveDir(false, false, false, false);
