@@ -78,25 +78,25 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void LobDirectHorizontal()
     {
-        var obj = Instantiate(SpriteLobDirectPref, Vector3.zero, Quaternion.Euler(-90, 90, 0)) as GameObject;
+        var obj = Instantiate(SpriteLobDirectPref, Vector3.zero, Quaternion.Euler(-90, 90, 0));
         obj.transform.SetParent(PlacerSpriteLobs.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
     }
 
     public void LobDirectVertical()
     {
-        var obj = Instantiate(SpriteLobDirectPref, Vector3.zero, Quaternion.AngleAxis(-90, new Vector3(1, 0, 0))) as GameObject;
+        var obj = Instantiate(SpriteLobDirectPref, Vector3.zero, Quaternion.AngleAxis(-90, new Vector3(1, 0, 0)));
         obj.transform.SetParent(PlacerSpriteLobs.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
     }
 
     public void LobFour()
     {
-        var obj1 = Instantiate(SpriteLobFourPref, Vector3.zero, Quaternion.AngleAxis(-90, new Vector3(1, 0, 0))) as GameObject;
+        var obj1 = Instantiate(SpriteLobFourPref, Vector3.zero, Quaternion.AngleAxis(-90, new Vector3(1, 0, 0)));
         obj1.transform.SetParent(PlacerSpriteLobs.transform);
         obj1.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
-        var obj = Instantiate(StopPref, Vector3.zero, Quaternion.identity) as GameObject;
+        var obj = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
         obj.name = "StopPoint_" + _sopPointNum++;
         obj.transform.SetParent(PlacerStops.transform);
         obj.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
@@ -109,18 +109,18 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void LobNone()
     {
-        var obj = Instantiate(SpriteLobNonePref, Vector3.zero, Quaternion.AngleAxis(-90, new Vector3(1, 0, 0))) as GameObject;
+        var obj = Instantiate(SpriteLobNonePref, Vector3.zero, Quaternion.AngleAxis(-90, new Vector3(1, 0, 0)));
         obj.transform.SetParent(PlacerSpriteLobs.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
     }
 
     public void LobRightDown()
     {
-        var obj = Instantiate(SpriteLobTurnPref, Vector3.zero, Quaternion.Euler(-90, 180, 0)) as GameObject;
+        var obj = Instantiate(SpriteLobTurnPref, Vector3.zero, Quaternion.Euler(-90, 180, 0));
         obj.transform.SetParent(PlacerSpriteLobs.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
-        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity) as GameObject;
+        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
         objS.name = "StopPoint_" + _sopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
@@ -133,11 +133,11 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void LobUpRight()
     {
-        var obj = Instantiate(SpriteLobTurnPref, Vector3.zero, Quaternion.Euler(-90, 90, 0)) as GameObject;
+        var obj = Instantiate(SpriteLobTurnPref, Vector3.zero, Quaternion.Euler(-90, 90, 0));
         obj.transform.SetParent(PlacerSpriteLobs.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
-        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity) as GameObject;
+        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
         objS.name = "StopPoint_" + _sopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
@@ -150,10 +150,10 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void LobUpLeft()
     {
-        var obj = Instantiate(SpriteLobTurnPref, Vector3.zero, Quaternion.AngleAxis(-90, new Vector3(1, 0, 0))) as GameObject; obj.transform.SetParent(PlacerSpriteLobs.transform);
+        var obj = Instantiate(SpriteLobTurnPref, Vector3.zero, Quaternion.AngleAxis(-90, new Vector3(1, 0, 0))); obj.transform.SetParent(PlacerSpriteLobs.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
-        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity) as GameObject;
+        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
         objS.name = "StopPoint_" + _sopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
@@ -166,11 +166,11 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void LobLeftDown()
     {
-        var obj = Instantiate(SpriteLobTurnPref, Vector3.zero, Quaternion.Euler(-90, -90, 0)) as GameObject;
+        var obj = Instantiate(SpriteLobTurnPref, Vector3.zero, Quaternion.Euler(-90, -90, 0));
         obj.transform.SetParent(PlacerSpriteLobs.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
-        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity) as GameObject;
+        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
         objS.name = "StopPoint_" + _sopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
@@ -183,11 +183,11 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void LobCrossUp()
     {
-        var obj = Instantiate(SpriteLobCrossPref, Vector3.zero, Quaternion.Euler(-90, 90, 0)) as GameObject;
+        var obj = Instantiate(SpriteLobCrossPref, Vector3.zero, Quaternion.Euler(-90, 90, 0));
         obj.transform.SetParent(PlacerSpriteLobs.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
-        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity) as GameObject;
+        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
         objS.name = "StopPoint_" + _sopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
@@ -200,11 +200,11 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void LobCrossRight()
     {
-        var obj = Instantiate(SpriteLobCrossPref, Vector3.zero, Quaternion.Euler(-90, 180, 0)) as GameObject;
+        var obj = Instantiate(SpriteLobCrossPref, Vector3.zero, Quaternion.Euler(-90, 180, 0));
         obj.transform.SetParent(PlacerSpriteLobs.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
-        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity) as GameObject;
+        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
         objS.name = "StopPoint_" + _sopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
@@ -217,11 +217,11 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void LobCrossDown()
     {
-        var obj = Instantiate(SpriteLobCrossPref, Vector3.zero, Quaternion.Euler(-90, -90, 0)) as GameObject;
+        var obj = Instantiate(SpriteLobCrossPref, Vector3.zero, Quaternion.Euler(-90, -90, 0));
         obj.transform.SetParent(PlacerSpriteLobs.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
-        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity) as GameObject;
+        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
         objS.name = "StopPoint_" + _sopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
@@ -234,11 +234,11 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void LobCrossLeft()
     {
-        var obj = Instantiate(SpriteLobCrossPref, Vector3.zero, Quaternion.Euler(-90, 0, 0)) as GameObject;
+        var obj = Instantiate(SpriteLobCrossPref, Vector3.zero, Quaternion.Euler(-90, 0, 0));
         obj.transform.SetParent(PlacerSpriteLobs.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
-        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity) as GameObject;
+        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
         objS.name = "StopPoint_" + _sopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
@@ -251,11 +251,11 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void LobStopUp()
     {
-        var obj = Instantiate(SpriteLobStopPref, Vector3.zero, Quaternion.Euler(-90, -90, 0)) as GameObject;
+        var obj = Instantiate(SpriteLobStopPref, Vector3.zero, Quaternion.Euler(-90, -90, 0));
         obj.transform.SetParent(PlacerSpriteLobs.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
-        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity) as GameObject;
+        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
         objS.name = "StopPoint_" + _sopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
@@ -268,11 +268,11 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void LobStopRight()
     {
-        var obj = Instantiate(SpriteLobStopPref, Vector3.zero, Quaternion.Euler(-90, 0, 0)) as GameObject;
+        var obj = Instantiate(SpriteLobStopPref, Vector3.zero, Quaternion.Euler(-90, 0, 0));
         obj.transform.SetParent(PlacerSpriteLobs.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
-        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity) as GameObject;
+        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
         objS.name = "StopPoint_" + _sopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
@@ -285,11 +285,11 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void LobStopDown()
     {
-        var obj = Instantiate(SpriteLobStopPref, Vector3.zero, Quaternion.Euler(-90, 90, 0)) as GameObject;
+        var obj = Instantiate(SpriteLobStopPref, Vector3.zero, Quaternion.Euler(-90, 90, 0));
         obj.transform.SetParent(PlacerSpriteLobs.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
-        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity) as GameObject;
+        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
         objS.name = "StopPoint_" + _sopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
@@ -302,11 +302,11 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void LobStopLeft()
     {
-        var obj = Instantiate(SpriteLobStopPref, Vector3.zero, Quaternion.Euler(-90, 180, 0)) as GameObject;
+        var obj = Instantiate(SpriteLobStopPref, Vector3.zero, Quaternion.Euler(-90, 180, 0));
         obj.transform.SetParent(PlacerSpriteLobs.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
-        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity) as GameObject;
+        var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
         objS.name = "StopPoint_" + _sopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
@@ -319,7 +319,7 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void PlaceJumper()
     {
-        var obj = Instantiate(JumperPref, Vector3.zero, Quaternion.Euler(0, 0, 0)) as GameObject;
+        var obj = Instantiate(JumperPref, Vector3.zero, Quaternion.Euler(0, 0, 0));
         obj.name = "Jumper_" + _jumpPointNum++;
         obj.transform.SetParent(PlacerButtons.transform);
         obj.transform.localPosition = new Vector3(Position.x, -0.469f, Position.y);
@@ -329,7 +329,7 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void PlaceThorns()
     {
-        var obj = Instantiate(ThornsPref, Vector3.zero, Quaternion.Euler(0, 0, 0)) as GameObject;
+        var obj = Instantiate(ThornsPref, Vector3.zero, Quaternion.Euler(0, 0, 0));
         obj.name = "Thorns_" + _jumpPointNum++;
         obj.transform.SetParent(PlacerObstacles.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0f, Position.y);
@@ -337,7 +337,7 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void PlaceDoorButton()
     {
-        var obj = Instantiate(BtnDoorPref, Vector3.zero, Quaternion.Euler(0, 0, 0)) as GameObject;
+        var obj = Instantiate(BtnDoorPref, Vector3.zero, Quaternion.Euler(0, 0, 0));
         obj.name = "BtnDoor_" + _jumpPointNum++;
         obj.transform.SetParent(PlacerButtons.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0f, Position.y);
@@ -345,7 +345,7 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void PlaceJumperButton()
     {
-        var obj = Instantiate(BtnJumperPref, Vector3.zero, Quaternion.Euler(0, 0, 0)) as GameObject;
+        var obj = Instantiate(BtnJumperPref, Vector3.zero, Quaternion.Euler(0, 0, 0));
         obj.name = "BtnJumper_" + _jumpPointNum++;
         obj.transform.SetParent(PlacerButtons.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0f, Position.y);
@@ -353,7 +353,7 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void PlaceDoorVert()
     {
-        var objS1 = Instantiate(StopPref, Vector3.zero, Quaternion.identity) as GameObject;
+        var objS1 = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
         objS1.name = "StopPoint_" + _sopPointNum++;
         objS1.transform.SetParent(PlacerStops.transform);
         objS1.transform.localPosition = new Vector3(Position.x + 2.0f, -1.44f, Position.y);
@@ -363,7 +363,7 @@ public class ObjectBuilderScript : MonoBehaviour
         stopLogic1.CanMoveDown = false;
         stopLogic1.CanMoveLeft = false;
 
-        var objS2 = Instantiate(StopPref, Vector3.zero, Quaternion.identity) as GameObject;
+        var objS2 = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
         objS2.name = "StopPoint_" + _sopPointNum++;
         objS2.transform.SetParent(PlacerStops.transform);
         objS2.transform.localPosition = new Vector3(Position.x - 2.0f, -1.44f, Position.y);
@@ -373,7 +373,7 @@ public class ObjectBuilderScript : MonoBehaviour
         stopLogic2.CanMoveDown = false;
         stopLogic2.CanMoveLeft = false;
 
-        var obj = Instantiate(DoorPref, Vector3.zero, Quaternion.Euler(0, 0, 0)) as GameObject;
+        var obj = Instantiate(DoorPref, Vector3.zero, Quaternion.Euler(0, 0, 0));
         obj.name = "Door_" + _jumpPointNum++;
         obj.transform.SetParent(PlacerDoors.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0.24f, Position.y);
@@ -386,7 +386,7 @@ public class ObjectBuilderScript : MonoBehaviour
 
     public void PlaceDoorHor()
     {
-        var objS1 = Instantiate(StopPref, Vector3.zero, Quaternion.identity) as GameObject;
+        var objS1 = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
         objS1.name = "StopPoint_" + _sopPointNum++;
         objS1.transform.SetParent(PlacerStops.transform);
         objS1.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y + 2.0f);
@@ -396,7 +396,7 @@ public class ObjectBuilderScript : MonoBehaviour
         stopLogic1.CanMoveDown = false;
         stopLogic1.CanMoveLeft = false;
 
-        var objS2 = Instantiate(StopPref, Vector3.zero, Quaternion.identity) as GameObject;
+        var objS2 = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
         objS2.name = "StopPoint_" + _sopPointNum++;
         objS2.transform.SetParent(PlacerStops.transform);
         objS2.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y - 2.0f);
@@ -406,7 +406,7 @@ public class ObjectBuilderScript : MonoBehaviour
         stopLogic2.CanMoveDown = false;
         stopLogic2.CanMoveLeft = false;
 
-        var obj = Instantiate(DoorPref, Vector3.zero, Quaternion.Euler(0, 90, 0)) as GameObject;
+        var obj = Instantiate(DoorPref, Vector3.zero, Quaternion.Euler(0, 90, 0));
         obj.name = "Door_" + _jumpPointNum++;
         obj.transform.SetParent(PlacerDoors.transform);
         obj.transform.localPosition = new Vector3(Position.x, 0.24f, Position.y);

@@ -24,15 +24,15 @@ namespace UnityEngine
             get { return !Destroyed; }
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = original is Component ? ((Component)original).gameObject : (GameObject)original;
+            GameObject source = original is Component component ? component.gameObject : original as GameObject;
             Dictionary<Object, Object> map = Cloner.CloneTree(source);
             GameObject clone = (GameObject)map[source];
             clone.transform.position = position;
             clone.transform.rotation = rotation;
             Host.Introduce(clone);
-            return map[original];
+            return (T)map[original];
         }
 
         public static void Destroy(Object obj)

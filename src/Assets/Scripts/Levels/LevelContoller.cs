@@ -235,7 +235,7 @@ public class LevelContoller: MonoBehaviour
 	public HeroMan GenerateHero(UserStateData.HeroTypes heroType, float x, float y)
 	{
         var prefab = (heroType == UserStateData.HeroTypes.Hero1) ? _hero1Pref : _hero2Pref;
-		GameObject g = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject g = Instantiate(prefab, Vector3.zero, Quaternion.identity);
         g.transform.localPosition = new Vector3(x, 0, y);
 		g.transform.localScale = Vector3.one;
 
@@ -246,7 +246,7 @@ public class LevelContoller: MonoBehaviour
 
     public void GenerateItem(Vector3 pos, Sprite picSprite)
     {
-        GameObject g = Instantiate(_inventItemPref, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject g = Instantiate(_inventItemPref, Vector3.zero, Quaternion.identity);
         g.transform.localPosition = pos == Vector3.zero ? _hero.gameObject.transform.localPosition : pos;
         g.transform.localScale = Vector3.one;
         g.transform.localRotation = Quaternion.Euler(90, 0, -90);
@@ -262,7 +262,7 @@ public class LevelContoller: MonoBehaviour
 
     public void GenerateEffectWizard1(Vector3 pos)
     {
-        GameObject g = Instantiate(_efWizardMagicPref, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject g = Instantiate(_efWizardMagicPref, Vector3.zero, Quaternion.identity);
         g.transform.localPosition = new Vector3(pos.x + 1.94f, 2.268f, pos.z);
         g.transform.localScale = Vector3.one;
         Destroy(g.gameObject, 5f);

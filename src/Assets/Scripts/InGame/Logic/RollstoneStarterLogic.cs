@@ -59,7 +59,7 @@ public class RollstoneStarterLogic : MonoBehaviour
         case HeroMoveDirection.Up: add = new Vector3(-0.3f, 0, 0); break;
         }
         
-        GameObject rollstoneObj = Instantiate(_rollStone, _parentCubePlacer.transform.position, Quaternion.identity) as GameObject;
+        GameObject rollstoneObj = Instantiate(_rollStone, _parentCubePlacer.transform.position, Quaternion.identity);
         rollstoneObj.transform.SetParent(_parentCubePlacer.transform);
         rollstoneObj.transform.localPosition = new Vector3(transform.position.x, 0, transform.position.z) + add;
         
