@@ -45,7 +45,7 @@ public class ObjectBuilderScript : MonoBehaviour
     public GameObject BtnJumperPref;
     public GameObject DoorPref;
 
-    private static int _sopPointNum = 0;
+    private static int _stopPointNum = 0;
     private static int _jumpPointNum = 0;
 
     public void ChangePositionUp()
@@ -97,7 +97,7 @@ public class ObjectBuilderScript : MonoBehaviour
         obj1.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
         var obj = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
-        obj.name = "StopPoint_" + _sopPointNum++;
+        obj.name = "StopPoint_" + _stopPointNum++;
         obj.transform.SetParent(PlacerStops.transform);
         obj.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
         StopLogic stopLogic = obj.GetComponent<StopLogic>();
@@ -121,7 +121,7 @@ public class ObjectBuilderScript : MonoBehaviour
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
         var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
-        objS.name = "StopPoint_" + _sopPointNum++;
+        objS.name = "StopPoint_" + _stopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
         StopLogic stopLogic = objS.GetComponent<StopLogic>();
@@ -138,7 +138,7 @@ public class ObjectBuilderScript : MonoBehaviour
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
         var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
-        objS.name = "StopPoint_" + _sopPointNum++;
+        objS.name = "StopPoint_" + _stopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
         StopLogic stopLogic = objS.GetComponent<StopLogic>();
@@ -154,7 +154,7 @@ public class ObjectBuilderScript : MonoBehaviour
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
         var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
-        objS.name = "StopPoint_" + _sopPointNum++;
+        objS.name = "StopPoint_" + _stopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
         StopLogic stopLogic = objS.GetComponent<StopLogic>();
@@ -171,7 +171,7 @@ public class ObjectBuilderScript : MonoBehaviour
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
         var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
-        objS.name = "StopPoint_" + _sopPointNum++;
+        objS.name = "StopPoint_" + _stopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
         StopLogic stopLogic = objS.GetComponent<StopLogic>();
@@ -188,7 +188,7 @@ public class ObjectBuilderScript : MonoBehaviour
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
         var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
-        objS.name = "StopPoint_" + _sopPointNum++;
+        objS.name = "StopPoint_" + _stopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
         StopLogic stopLogic = objS.GetComponent<StopLogic>();
@@ -205,7 +205,7 @@ public class ObjectBuilderScript : MonoBehaviour
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
         var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
-        objS.name = "StopPoint_" + _sopPointNum++;
+        objS.name = "StopPoint_" + _stopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
         StopLogic stopLogic = objS.GetComponent<StopLogic>();
@@ -222,7 +222,7 @@ public class ObjectBuilderScript : MonoBehaviour
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
         var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
-        objS.name = "StopPoint_" + _sopPointNum++;
+        objS.name = "StopPoint_" + _stopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
         StopLogic stopLogic = objS.GetComponent<StopLogic>();
@@ -239,7 +239,7 @@ public class ObjectBuilderScript : MonoBehaviour
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
         var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
-        objS.name = "StopPoint_" + _sopPointNum++;
+        objS.name = "StopPoint_" + _stopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
         StopLogic stopLogic = objS.GetComponent<StopLogic>();
@@ -256,7 +256,7 @@ public class ObjectBuilderScript : MonoBehaviour
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
         var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
-        objS.name = "StopPoint_" + _sopPointNum++;
+        objS.name = "StopPoint_" + _stopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
         StopLogic stopLogic = objS.GetComponent<StopLogic>();
@@ -273,7 +273,7 @@ public class ObjectBuilderScript : MonoBehaviour
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
         var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
-        objS.name = "StopPoint_" + _sopPointNum++;
+        objS.name = "StopPoint_" + _stopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
         StopLogic stopLogic = objS.GetComponent<StopLogic>();
@@ -290,7 +290,7 @@ public class ObjectBuilderScript : MonoBehaviour
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
         var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
-        objS.name = "StopPoint_" + _sopPointNum++;
+        objS.name = "StopPoint_" + _stopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
         StopLogic stopLogic = objS.GetComponent<StopLogic>();
@@ -307,7 +307,7 @@ public class ObjectBuilderScript : MonoBehaviour
         obj.transform.localPosition = new Vector3(Position.x, 0, Position.y);
 
         var objS = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
-        objS.name = "StopPoint_" + _sopPointNum++;
+        objS.name = "StopPoint_" + _stopPointNum++;
         objS.transform.SetParent(PlacerStops.transform);
         objS.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y);
         StopLogic stopLogic = objS.GetComponent<StopLogic>();
@@ -354,7 +354,7 @@ public class ObjectBuilderScript : MonoBehaviour
     public void PlaceDoorVert()
     {
         var objS1 = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
-        objS1.name = "StopPoint_" + _sopPointNum++;
+        objS1.name = "StopPoint_" + _stopPointNum++;
         objS1.transform.SetParent(PlacerStops.transform);
         objS1.transform.localPosition = new Vector3(Position.x + 2.0f, -1.44f, Position.y);
         StopLogic stopLogic1 = objS1.GetComponent<StopLogic>();
@@ -364,7 +364,7 @@ public class ObjectBuilderScript : MonoBehaviour
         stopLogic1.CanMoveLeft = false;
 
         var objS2 = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
-        objS2.name = "StopPoint_" + _sopPointNum++;
+        objS2.name = "StopPoint_" + _stopPointNum++;
         objS2.transform.SetParent(PlacerStops.transform);
         objS2.transform.localPosition = new Vector3(Position.x - 2.0f, -1.44f, Position.y);
         StopLogic stopLogic2 = objS2.GetComponent<StopLogic>();
@@ -387,7 +387,7 @@ public class ObjectBuilderScript : MonoBehaviour
     public void PlaceDoorHor()
     {
         var objS1 = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
-        objS1.name = "StopPoint_" + _sopPointNum++;
+        objS1.name = "StopPoint_" + _stopPointNum++;
         objS1.transform.SetParent(PlacerStops.transform);
         objS1.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y + 2.0f);
         StopLogic stopLogic1 = objS1.GetComponent<StopLogic>();
@@ -397,7 +397,7 @@ public class ObjectBuilderScript : MonoBehaviour
         stopLogic1.CanMoveLeft = false;
 
         var objS2 = Instantiate(StopPref, Vector3.zero, Quaternion.identity);
-        objS2.name = "StopPoint_" + _sopPointNum++;
+        objS2.name = "StopPoint_" + _stopPointNum++;
         objS2.transform.SetParent(PlacerStops.transform);
         objS2.transform.localPosition = new Vector3(Position.x, -1.44f, Position.y - 2.0f);
         StopLogic stopLogic2 = objS2.GetComponent<StopLogic>();

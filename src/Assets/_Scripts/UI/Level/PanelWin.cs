@@ -8,9 +8,9 @@ public class PanelWinUI : MonoBehaviour {
 
 	public ImageButtonUI NextBtn;
 	
-	private Image _restartBtnRenderer;
-	private Color _restartBtnColor;
-	private Color _restartBtnZeroColor;
+	private Image _nextBtnRenderer;
+	private Color _nextBtnColor;
+	private Color _nextBtnZeroColor;
 
 	public Text TitleBackTxt;
 	public Text TitleTxt;
@@ -30,9 +30,9 @@ public class PanelWinUI : MonoBehaviour {
     
     void Start () 
     {
-	    _restartBtnRenderer = NextBtn.gameObject.GetComponent<Image>();
-	    _restartBtnColor = _restartBtnRenderer.color;
-	    _restartBtnZeroColor = new Color(_restartBtnColor.r, _restartBtnColor.g, _restartBtnColor.b, 0);
+	    _nextBtnRenderer = NextBtn.gameObject.GetComponent<Image>();
+	    _nextBtnColor = _nextBtnRenderer.color;
+	    _nextBtnZeroColor = new Color(_nextBtnColor.r, _nextBtnColor.g, _nextBtnColor.b, 0);
     }
 
     public void Init(LevelContoller controller)
@@ -100,7 +100,7 @@ public class PanelWinUI : MonoBehaviour {
 			    
 			    _timeToShowButtons = 0.0f;
 			    
-			    _restartBtnRenderer.color = _restartBtnZeroColor;
+			    _nextBtnRenderer.color = _nextBtnZeroColor;
 			    NextBtn.gameObject.SetActive(true);
 		    }
 	    }
@@ -114,7 +114,7 @@ public class PanelWinUI : MonoBehaviour {
 			    _toShowAlpha = false;
 		    }
 		    
-		    _restartBtnRenderer.color = new Color(_restartBtnColor.r, _restartBtnColor.g, _restartBtnColor.b, _btnAlphaCurrent);
+		    _nextBtnRenderer.color = new Color(_nextBtnColor.r, _nextBtnColor.g, _nextBtnColor.b, _btnAlphaCurrent);
 	    }
     }
 }

@@ -22,9 +22,9 @@ public class ActionMoneyUI : MonoBehaviour
 
     public void UpdateMoney()
     {
-        var time = RenlatiaLife.UserState.TotalMoney.ToString();
-        TimeTxt.text = time;
-        TimeBackTxt.text = time;
+        var money = RenlatiaLife.UserState.TotalMoney.ToString();
+        TimeTxt.text = money;
+        TimeBackTxt.text = money;
     }
 
 

@@ -102,9 +102,9 @@ public class ActionTaskDialogUI : MonoBehaviour
         bool isShowHeroesBubble = percData.PercIndex < 0;
 
         //Запросить у контроллера для позиции пузыря
-        bool toLeft = isShowHeroesBubble ? currentMsg.BubbleLookToRight : _dialogData.BubbleLookToRight;
+        bool lookRight = isShowHeroesBubble ? currentMsg.BubbleLookToRight : _dialogData.BubbleLookToRight;
         Vector3 pos = isShowHeroesBubble ? currentMsg.BubbleHeroes : _dialogData.BubblePerces;
-        _controller.BubbleShow(isShowHeroesBubble, toLeft, pos);
+        _controller.BubbleShow(isShowHeroesBubble, lookRight, pos);
     }
 
     public void TaskActonDialogEnd()

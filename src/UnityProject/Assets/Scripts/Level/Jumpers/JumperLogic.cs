@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class JumperLogic : MonoBehaviour
 {
-	private bool IsAvtive = true;
+	private bool IsActive = true;
 
 	public HeroMoveDirection JumpDir;
 
@@ -88,7 +88,7 @@ public class JumperLogic : MonoBehaviour
 	private void OnTouchDo(Collider collider)
 	{
 		this._onUpdateAccess = false;
-		if (!this.IsAvtive)
+		if (!this.IsActive)
 		{
 			return;
 		}
