@@ -239,9 +239,7 @@ public class LevelContoller: MonoBehaviour
         g.transform.localPosition = new Vector3(x, 0, y);
 		g.transform.localScale = Vector3.one;
 
-		HeroMan logicHolder = g.GetComponent<HeroMan>();
-
-        return logicHolder;
+        return g.GetComponent<HeroMan>();
 	}
 
     public void GenerateItem(Vector3 pos, Sprite picSprite)
@@ -908,8 +906,7 @@ public class LevelContoller: MonoBehaviour
     {
         if (world != TaskController.WorldNum()) return null;
 
-        var taskDot = _tasksDots.FirstOrDefault(f => f.TaskIndexNum == taskIndex);
-        return taskDot;
+        return _tasksDots.FirstOrDefault(f => f.TaskIndexNum == taskIndex);
     }
 
     private TaskDotLogic _currentTaskDot;

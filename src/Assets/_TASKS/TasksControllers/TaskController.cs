@@ -95,14 +95,10 @@ public class TaskController : MonoBehaviour
 
   public virtual void BeforeTaskDialog(TaskModel taskModel)
   {
-    int taskIndex = taskModel.TaskIndex;
-    short questNum = taskModel.QuestNum;
   }
 
   public virtual void AfterTaskDialog(TaskModel taskModel)
   {
-    int taskIndex = taskModel.TaskIndex;
-    short questNum = taskModel.QuestNum;
   }
 
   public void NewInventoryObjectForHeroAnimation(TaskDialogInventoryChange inventObj)
@@ -170,8 +166,6 @@ public class TaskController : MonoBehaviour
 
   public virtual TaskDialogData DoTaskDialog(TaskModel taskModel, UserStateData.HeroTypes heroType)
   {
-    var levelWorldNum = taskModel.WorldNum;
-    var taskNum = taskModel.TaskIndex;
     var questNum = taskModel.QuestNum;
 
     var dialogData = new TaskDialogData();

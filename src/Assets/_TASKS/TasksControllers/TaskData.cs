@@ -165,9 +165,6 @@ public class TaskData : FileManagedClass
 
   public TaskModel GetTaskModel(int worldNum, int taskNum)
   {
-    TaskModel retTaskModel = null;
-
-    retTaskModel = _tasksWorld1.FirstOrDefault(f => f.TaskIndex == taskNum);
-    return retTaskModel;
+    return _tasksWorld1.FirstOrDefault(f => f.TaskIndex == taskNum);
   }
 }

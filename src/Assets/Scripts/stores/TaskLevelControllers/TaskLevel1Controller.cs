@@ -148,8 +148,6 @@ namespace Stores
         {
 			InitPercesDefault();
 
-            int worldNum = WorldNum();
-            
             TaskCompletedDoResort(RenlatiaLife.Tasks.GetTaskModel(WorldNum(), TasksDTO.World1Task1MiraleMeeting), false);
             TaskCompletedDoResort(RenlatiaLife.Tasks.GetTaskModel(WorldNum(), TasksDTO.World1Task7TheFish), false);
             TaskCompletedDoResort(RenlatiaLife.Tasks.GetTaskModel(WorldNum(), TasksDTO.World1Task18MillerRecommend), false);
@@ -222,8 +220,7 @@ namespace Stores
 
         public override TaskLevelTitles GetWorldTitles()
         {
-            TaskLevelTitles titles;            
-            titles = new TaskLevelTitles();
+            TaskLevelTitles titles = new TaskLevelTitles();
             titles.Title = RenlatiaLife.GetString("Episode", "Эпизод");
             titles.Desc = RenlatiaLife.GetString("..", "..");
 
@@ -414,7 +411,6 @@ namespace Stores
         public override void BeforeTaskDialog(TaskModel taskModel)
         {
             int taskIndex = taskModel.TaskIndex;
-            short curQuestNum = taskModel.QuestNum;
 
             if (taskIndex == TasksDTO.World1Task4MillerMissingRecommend)
             {
@@ -576,9 +572,7 @@ namespace Stores
 
         public override TaskDialogData DoTaskDialog(TaskModel taskModel, UserStateData.HeroTypes heroType)
         {
-            int worldNum = taskModel.WorldNum;
             int taskIndex = taskModel.TaskIndex;
-            short curQuestNum = taskModel.QuestNum;
 
             TaskDialogData dialogData = new TaskDialogData();
             dialogData.IsSuccess = false;
@@ -721,8 +715,6 @@ namespace Stores
 
         private void _taskDoIndex16(TaskModel taskModel, ref TaskDialogData dialogData)
         {
-            int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             dialogData.IsSuccess = true;
@@ -739,8 +731,6 @@ namespace Stores
 
         private void _taskDoIndex19(TaskModel taskModel, ref TaskDialogData dialogData)
         {
-            int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             dialogData.IsSuccess = true;
@@ -755,7 +745,6 @@ namespace Stores
         private void _taskDoIndex1(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             if (!RenlatiaLife.UserState.HasHeroInventory(worldNum, heroType, ItemsDTO.World1Item1Fish))
@@ -788,8 +777,6 @@ namespace Stores
 
         private void _taskDoIndex2(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
-            int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             if (taskModel.TaskType == TaskTypes.Dialog)
@@ -808,7 +795,6 @@ namespace Stores
         private void _taskDoIndex3(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;            
 
             dialogData.IsSuccess = RenlatiaLife.Tasks.IsTaskCompleted(worldNum, TasksDTO.World1Task4MillerMissingRecommend, 1);
@@ -835,7 +821,6 @@ namespace Stores
             dialogData.BubblePerces = new Vector3(4f, 3f, -48.26f);
             dialogData.BubbleLookToRight = false;
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             if (heroType == UserStateData.HeroTypes.Hero2)
@@ -929,8 +914,6 @@ namespace Stores
 
         private void _taskDoIndex5(TaskModel taskModel, ref TaskDialogData dialogData)
         {
-            int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             dialogData.IsSuccess = true;
@@ -950,7 +933,6 @@ namespace Stores
         private void _taskDoIndex6(TaskModel taskModel, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             if (taskModel.TaskType == TaskTypes.Dialog)
@@ -983,7 +965,6 @@ namespace Stores
             dialogData.BubblePerces = new Vector3(2.5f, 3f, -71.45f);
             dialogData.BubbleLookToRight = true;
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
             bool isActionTask = false;
 
@@ -1077,7 +1058,6 @@ namespace Stores
         private void _taskDoIndex55(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             dialogData.AddDialogMsg(LevelContoller.C_SELF_NUMBER, RenlatiaLife.GetString("Beetle! Probably a dung. I need to find his master to remove it. It interferes with the passage.", "О! Жук. Наверняка навозный. Надо найти его хозяина, чтобы его убрал. Оно мешает проходу."));
@@ -1096,7 +1076,6 @@ namespace Stores
         private void _taskDoIndex56(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             dialogData.BubbleLookToRight = true;
@@ -1129,7 +1108,6 @@ namespace Stores
         private void _taskDoIndex20(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             if (taskModel.TaskType == TaskTypes.Dialog)
@@ -1175,7 +1153,6 @@ namespace Stores
         private void _taskDoIndex21(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
             
             int bribe = 3;
@@ -1193,7 +1170,6 @@ namespace Stores
         private void _taskDoIndex40(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             if (heroType == UserStateData.HeroTypes.Hero1)
@@ -1217,8 +1193,6 @@ namespace Stores
 
         private void _taskDoIndex47(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
-            int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             if (heroType == UserStateData.HeroTypes.Hero1)
@@ -1234,7 +1208,6 @@ namespace Stores
         private void _taskDoIndex23(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             dialogData.BubbleLookToRight = true;
@@ -1692,8 +1665,6 @@ namespace Stores
 
         private void _taskDoIndex27(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
-            int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             if (heroType == UserStateData.HeroTypes.Hero1)
@@ -1711,11 +1682,9 @@ namespace Stores
             dialogData.BubblePerces = new Vector3(9.5f, 3f, -119.1f);
             dialogData.BubbleLookToRight = false;
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             int taskLevel = RenlatiaLife.UserState.EpisodeNum;
-            int heroIndex = HeroIndex(heroType);
             if (taskLevel == 1)
             {
                 TaskModel taskModel23 = RenlatiaLife.Tasks.GetTaskModel(worldNum, TasksDTO.World1Task23Mayor);
@@ -1855,7 +1824,6 @@ namespace Stores
             dialogData.BubblePerces = new Vector3(25.3f, 3f, -173.09f);
             dialogData.BubbleLookToRight = true;
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             if (heroType == UserStateData.HeroTypes.Hero2)
@@ -1866,7 +1834,6 @@ namespace Stores
             }
 
             int taskLevel = RenlatiaLife.UserState.EpisodeNum;
-            var taskModel23 = RenlatiaLife.Tasks.GetTaskModel(worldNum, TasksDTO.World1Task23Mayor);
             if (taskLevel == 1)
             {
                 TaskModel taskModel20 = RenlatiaLife.Tasks.GetTaskModel(worldNum, TasksDTO.World1Task20DocsAccessChecker);
@@ -1941,11 +1908,9 @@ namespace Stores
         private void _taskDoIndex39(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             int taskLevel = RenlatiaLife.UserState.EpisodeNum;
-            int heroIndex = HeroIndex(heroType);
             if (taskLevel == 2)
             {
                 if (heroType == UserStateData.HeroTypes.Hero2)
@@ -2005,7 +1970,6 @@ namespace Stores
         private void _taskDoIndex48(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
             
             int bribe = 14;
@@ -2026,10 +1990,8 @@ namespace Stores
             dialogData.BubbleLookToRight = false;
 
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
             int taskLevel = RenlatiaLife.UserState.EpisodeNum;
-            int heroIndex = HeroIndex(heroType);
             if (taskLevel == 4)
             {
                 if (heroType == UserStateData.HeroTypes.Hero2)
@@ -2081,7 +2043,6 @@ namespace Stores
         private void _taskDoIndex22(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             int bribe = 5;
@@ -2100,7 +2061,6 @@ namespace Stores
             dialogData.BubblePerces = new Vector3(20.57f, 3f, -91.17f);
             dialogData.BubbleLookToRight = true;
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
             
             int taskLevel = RenlatiaLife.UserState.EpisodeNum;
@@ -2182,7 +2142,6 @@ namespace Stores
         private void _taskDoIndex41(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             int taskLevel = RenlatiaLife.UserState.EpisodeNum;
@@ -2276,7 +2235,6 @@ namespace Stores
             dialogData.BubblePerces = new Vector3(54.371f, 3f, -60.661f);
             dialogData.BubbleLookToRight = true;
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             int taskLevel = RenlatiaLife.UserState.EpisodeNum;
@@ -2359,7 +2317,6 @@ namespace Stores
         private void _taskDoIndex54(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             if (heroType == UserStateData.HeroTypes.Hero1)
@@ -2387,7 +2344,6 @@ namespace Stores
             dialogData.BubblePerces = new Vector3(22.34f, 3f, -203.29f);
             dialogData.BubbleLookToRight = true;
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             if (heroType == UserStateData.HeroTypes.Hero2)
@@ -2456,7 +2412,6 @@ namespace Stores
             dialogData.BubblePerces = new Vector3(12.4f, 3f, -231.657f);
             dialogData.BubbleLookToRight = true;
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             int taskLevel = RenlatiaLife.UserState.EpisodeNum;
@@ -2648,7 +2603,6 @@ namespace Stores
             dialogData.BubblePerces = new Vector3(29.9f, 3f, -245.05f);
             dialogData.BubbleLookToRight = true;
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             if (heroType == UserStateData.HeroTypes.Hero2)
@@ -2728,8 +2682,6 @@ namespace Stores
 
         private void _taskDoIndex33(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
-            int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             if (heroType == UserStateData.HeroTypes.Hero2)
@@ -2743,8 +2695,6 @@ namespace Stores
 
         private void _taskDoIndex34(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
-            int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             if (heroType == UserStateData.HeroTypes.Hero2)
@@ -2765,8 +2715,6 @@ namespace Stores
 
         private void _taskDoIndex35(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
-            int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             if (heroType == UserStateData.HeroTypes.Hero2)
@@ -2787,8 +2735,6 @@ namespace Stores
 
         private void _taskDoIndex36(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
-            int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
         }
 
@@ -2797,7 +2743,6 @@ namespace Stores
             dialogData.BubblePerces = new Vector3(35.722f, 3f, -299.42f);
             dialogData.BubbleLookToRight = true;
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             if (heroType == UserStateData.HeroTypes.Hero2)
@@ -2853,7 +2798,6 @@ namespace Stores
         private void _taskDoIndex38(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             if (RenlatiaLife.UserState.HasHeroInventory(worldNum, heroType, ItemsDTO.World1Item8FarmSuitKey))
@@ -2873,7 +2817,6 @@ namespace Stores
             dialogData.BubbleLookToRight = true;
 
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             int taskLevel = RenlatiaLife.UserState.EpisodeNum;
@@ -2947,7 +2890,6 @@ namespace Stores
             dialogData.BubblePerces = new Vector3(-23.64f, 3f, -201.95f);
             dialogData.BubbleLookToRight = false;
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             int taskLevel = RenlatiaLife.UserState.EpisodeNum;
@@ -2984,7 +2926,6 @@ namespace Stores
         private void _taskDoIndex44(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             int taskLevel = RenlatiaLife.UserState.EpisodeNum;
@@ -3032,10 +2973,8 @@ namespace Stores
         private void _taskDoIndex45(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
-            int taskLevel = RenlatiaLife.UserState.EpisodeNum;
             if (RenlatiaLife.UserState.HasHeroInventory(worldNum, heroType, ItemsDTO.World1Item11BataHelmet))
             {                
                 taskModel.QuestNum = TasksDTO.World1Task45BataHelmetSecondMeetingQuest9;
@@ -3048,10 +2987,8 @@ namespace Stores
         private void _taskDoIndex46(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
-            int taskLevel = RenlatiaLife.UserState.EpisodeNum;
 
             if (RenlatiaLife.UserState.HasHeroInventory(worldNum, heroType, ItemsDTO.World1Item13BataHelmetKey))
             {
@@ -3065,7 +3002,6 @@ namespace Stores
         private void _taskDoIndex53(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
             dialogData.BubbleLookToRight = true;
             dialogData.BubblePerces = new Vector3(102.7f, 3f, -207.45f);
@@ -3156,7 +3092,6 @@ namespace Stores
             dialogData.BubblePerces = new Vector3(95.60f, 3f, -109.38f);
             dialogData.BubbleLookToRight = true;
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             int taskLevel = RenlatiaLife.UserState.EpisodeNum;
@@ -3272,7 +3207,6 @@ namespace Stores
             dialogData.BubblePerces = new Vector3(92f, 3f, -122.06f);
             dialogData.BubbleLookToRight = true;
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
             int taskLevel = RenlatiaLife.UserState.EpisodeNum;
@@ -3324,10 +3258,8 @@ namespace Stores
         private void _taskDoIndex52(TaskModel taskModel, UserStateData.HeroTypes heroType, ref TaskDialogData dialogData)
         {
             int worldNum = taskModel.WorldNum;
-            short curQuestNum = taskModel.QuestNum;
             dialogData.IsSuccess = false;
 
-            int taskLevel = RenlatiaLife.UserState.EpisodeNum;
             if (RenlatiaLife.UserState.HasHeroInventory(worldNum, heroType, ItemsDTO.World1Item15KeyForCastle))
             {
                 taskModel.QuestNum = TasksDTO.World1Task52GetAccessToGovQuest9;

@@ -186,7 +186,6 @@ public class PanelActionUI : MonoBehaviour
         RenlatiaLife.UserQuests.GetShowedNums(qNums);
 
         _totalActiveQuests = qNums.Count();
-        bool existActiveQuest = _totalActiveQuests > 0;
 
         UpdateBigQuestBtn();
         BigQuestPlace.ShowCompletedQuest(showedCompletedQuestNum);

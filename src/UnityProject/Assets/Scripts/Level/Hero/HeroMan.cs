@@ -61,7 +61,6 @@ public class HeroMan : MonoBehaviour, IEntityRunning
 			return;
 		}
 		this.SetMightMoveDir(dir == HeroMoveDirection.Up || this._canMoveUp, dir == HeroMoveDirection.Right || this._canMoveRight, dir == HeroMoveDirection.Down || this._canMoveDown, dir == HeroMoveDirection.Left || this._canMoveLeft);
-		HeroMoveDirection lastMoveDir = this.MoveDirection;
 		this.MoveDirection = dir;
 		this.DoRunByDirection(pos, false);
 		this._controller.SetActionArrowIdle();
