@@ -417,7 +417,7 @@ public class MainController : MonoBehaviour
 		SoundClickSmall();
 		
 		var lng = GameLanguages.Russian;
-		if (languageIndex == 2)
+		if (languageIndex == (int)GameLanguages.English)
 		{
 			lng = GameLanguages.English;
 		}

@@ -128,20 +128,20 @@ public class TaskController : MonoBehaviour
 
   public TaskDialogPercData GetPercData(int percIndex)
   {
-    if (percIndex == -1)
+    if (percIndex == LevelContoller.C_SELF_NUMBER)
     {
       return new TaskDialogPercData()
       {
-        PercIndex = -1,
+        PercIndex = LevelContoller.C_SELF_NUMBER,
         PercName = RenlatiaLife.GetString("Rich", "Рич"),
         Pic = PercHeroPic
       };
     }
-    else if (percIndex == -2)
+    else if (percIndex == LevelContoller.C_NOT_SELF_NUMBER)
     {
       return new TaskDialogPercData()
       {
-        PercIndex = -2,
+        PercIndex = LevelContoller.C_NOT_SELF_NUMBER,
         PercName = RenlatiaLife.GetString("Jack", "Иван"),
         Pic = PercHeroJackPic
       };
@@ -151,7 +151,7 @@ public class TaskController : MonoBehaviour
 
   protected int HeroIndex(UserStateData.HeroTypes heroType)
   {
-    return heroType == UserStateData.HeroTypes.Hero1 ? -1 : -2;
+    return heroType == UserStateData.HeroTypes.Hero1 ? LevelContoller.C_SELF_NUMBER : LevelContoller.C_NOT_SELF_NUMBER;
   }
 
   protected virtual TaskDialogPercData GetLevelPercData(int percIndex)
@@ -182,13 +182,13 @@ public class TaskController : MonoBehaviour
           "Hello..", 
           "Привет.."));
 
-        dialogData.AddDialogMsg(-1, RenlatiaLife.GetString(
+        dialogData.AddDialogMsg(LevelContoller.C_SELF_NUMBER, RenlatiaLife.GetString(
           "Ok", 
           "Хорошо"));
       }
       else if (questNum > 0)
       {
-        dialogData.AddDialogMsg(-1, RenlatiaLife.GetString(
+        dialogData.AddDialogMsg(LevelContoller.C_SELF_NUMBER, RenlatiaLife.GetString(
           "Well..",
           "Нечего тут делать, надо искать.."));
       }
