@@ -300,7 +300,7 @@ namespace Stores
             }
             else if (taskModel.TaskIndex == TasksDTO.World1Task18MillerRecommend)
             {
-                if (taskModel.QuestNum >= 9)
+                if (taskModel.QuestNum >= TasksDTO.World1Task18MillerRecommendQuest9)
                 {
                     Door2.OpenDoor(withAnimationAndSound);
                     Perc2Logic.TryPlaceOnPosition(new Vector2(41, -11), 90f, withAnimationAndSound);
@@ -308,42 +308,42 @@ namespace Stores
             }
             else if (taskModel.TaskIndex == TasksDTO.World1Task21MayorConversation)
             {
-                if (taskModel.QuestNum >= 2)
+                if (taskModel.QuestNum >= TasksDTO.World1Task21MayorConversationQuest2)
                 {
                     Door4.OpenDoor(withAnimationAndSound);
                 }
             }
             else if (taskModel.TaskIndex == TasksDTO.World1Task22CathyConversation)
             {
-                if (taskModel.QuestNum >= 2)
+                if (taskModel.QuestNum >= TasksDTO.World1Task22CathyConversationQuest2)
                 {
                     Door5.OpenDoor(withAnimationAndSound);
                 }
             }
             else if (taskModel.TaskIndex == TasksDTO.World1Task28AdditionalInfoTalk)
             {
-                if (taskModel.QuestNum >= 2)
+                if (taskModel.QuestNum >= TasksDTO.World1Task28AdditionalInfoTalkQuest2)
                 {
                     Changer1.ActivateChanger();
                 }
             }
             else if (taskModel.TaskIndex == TasksDTO.World1Task20DocsAccessChecker)
             {
-                if (taskModel.QuestNum >= 9)
+                if (taskModel.QuestNum >= TasksDTO.World1Task20DocsAccessCheckerQuest9)
                 {
                     Door3.OpenDoor(withAnimationAndSound);
                 }
             }
             else if (taskModel.TaskIndex == TasksDTO.World1Task30GuardPosition)
             {
-                if (taskModel.QuestNum >= 9)
+                if (taskModel.QuestNum >= TasksDTO.World1Task30GuardPositionQuest9)
                 {
                     Door6.OpenDoor(withAnimationAndSound);
                 }
             }
             else if (taskModel.TaskIndex == TasksDTO.World1Task31HarbosPower)
             {
-                if (taskModel.QuestNum >= 41)
+                if (taskModel.QuestNum >= TasksDTO.World1Task31HarbosPowerQuest41)
                 {
                     CityHallFlag1.gameObject.SetActive(true);
                     CityHallFlag2.gameObject.SetActive(false);
@@ -351,7 +351,7 @@ namespace Stores
             }
             else if (taskModel.TaskIndex == TasksDTO.World1Task37GuardPosition)
             {
-                if (taskModel.QuestNum == 6)
+                if (taskModel.QuestNum == TasksDTO.World1Task37GuardPositionQuest6)
                 {
                     PercBataSoldier.PercDisable();
                 }
@@ -365,35 +365,35 @@ namespace Stores
             }
             else if (taskModel.TaskIndex == TasksDTO.World1Task43GaminPosition)
             {
-                if (taskModel.QuestNum >= 9)
+                if (taskModel.QuestNum >= TasksDTO.World1Task43GaminPositionQuest9)
                 {
                     PercGamin.PlaceOnPosition(new Vector2(97.53f, -111.97f), 0f, 22f);
                 }
             }
             else if (taskModel.TaskIndex == TasksDTO.World1Task45BataHelmetSecondMeeting)
             {
-                if (taskModel.QuestNum >= 9)
+                if (taskModel.QuestNum >= TasksDTO.World1Task45BataHelmetSecondMeetingQuest9)
                 {
                     Door8.OpenDoor(withAnimationAndSound);
                 }
             }
             else if (taskModel.TaskIndex == TasksDTO.World1Task46BataHelmetThirdMeeting)
             {
-                if (taskModel.QuestNum >= 9)
+                if (taskModel.QuestNum >= TasksDTO.World1Task46BataHelmetThirdMeetingQuest9)
                 {
                     Door9.OpenDoor(withAnimationAndSound);
                 }
             }
             else if (taskModel.TaskIndex == TasksDTO.World1Task48MarketGetHelmetTask)
             {
-                if (taskModel.QuestNum >= 9)
+                if (taskModel.QuestNum >= TasksDTO.World1Task48MarketGetHelmetTaskQuest9)
                 {
                     Door10.OpenDoor(withAnimationAndSound);
                 }
             }
             else if (taskModel.TaskIndex == TasksDTO.World1Task52GetAccessToGov)
             {
-                if (taskModel.QuestNum >= 9)
+                if (taskModel.QuestNum >= TasksDTO.World1Task52GetAccessToGovQuest9)
                 {
                     Door11.OpenDoor(withAnimationAndSound);
                 }
@@ -460,7 +460,7 @@ namespace Stores
             }
             else if (taskIndex == TasksDTO.World1Task18MillerRecommend)
             {
-                if (curQuestNum < 9)
+                if (curQuestNum < TasksDTO.World1Task18MillerRecommendQuest9)
                     Perc2Logic.AnimTryWizard();
                 else
                     Perc2Logic.AnimDoMagic();
@@ -1401,7 +1401,7 @@ namespace Stores
                     }
 
                     TaskModel taskModel31 = RenlatiaLife.Tasks.GetTaskModel(worldNum, TasksDTO.World1Task31HarbosPower);
-                    if (taskModel31.QuestNum == 4)
+                    if (taskModel31.QuestNum == TasksDTO.World1Task31HarbosPowerQuest4)
                     {
                         dialogData.AddDialogMsg(LevelContoller.C_SELF_NUMBER, RenlatiaLife.GetString("Where can I find a volunteer for an officer?", "Где мне найти добровольца для офицера?"));
                         dialogData.AddDialogMsg(PercsDTO.World1Perc5, RenlatiaLife.GetString("He trusts only the military. They have a soldier who is ready for anything, for the sake of money. Surely he is now cleaning the area.", "Он доверяет только военным. У них есть солдат, который на все готов, ради денег. Наверняка он сейчас занимается уборкой территории."));
@@ -1450,7 +1450,7 @@ namespace Stores
                         dialogData.AddDialogMsg(LevelContoller.C_SELF_NUMBER, RenlatiaLife.GetString("Whereto was he imprisoned?", "И куда посадили Ивана?"));
                         dialogData.AddDialogMsg(PercsDTO.World1Perc5, RenlatiaLife.GetString("He is now in the territory of the Battalion, namely in the former military unit. Ask there for help.", "Он сейчас на территории Батальона. Бывшая воинская часть. Обратись к ним."));
                     }
-                    else if (taskModel30.QuestNum == 2)
+                    else if (taskModel30.QuestNum == TasksDTO.World1Task30GuardPositionQuest2)
                     {
                         dialogData.IsSuccess = true;
 
@@ -1471,7 +1471,7 @@ namespace Stores
                 }
 
                 TaskModel taskModel31 = RenlatiaLife.Tasks.GetTaskModel(worldNum, TasksDTO.World1Task31HarbosPower);
-                if (taskModel31.QuestNum == 31)
+                if (taskModel31.QuestNum == TasksDTO.World1Task31HarbosPowerQuest31)
                 {
                     dialogData.AddDialogMsg(LevelContoller.C_SELF_NUMBER, RenlatiaLife.GetString("Listen, Kathy and me, we are planning a riot against the illegal government..", "Мы тут с Катей и батальоном планируем бунт против незаконного правительства.."));
                     dialogData.AddDialogMsg(PercsDTO.World1Perc5, RenlatiaLife.GetString("I’ve heard about it. Alas, not only me.. You’re in trouble!", "Да, я уже слышал. И не только я. У тебя крупные проблемы.."));
@@ -1527,7 +1527,7 @@ namespace Stores
                         dialogData.IsSuccess = true;
                         dialogData.DoDark = false;
 
-                        dialogData.TasksForEnable.Add(taskModel.ChangeQuest(34));
+                        dialogData.TasksForEnable.Add(taskModel.ChangeQuest(TasksDTO.World1Task23MayorQuest34));
                         dialogData.InventoryChanges.Add(new TaskDialogInventoryChange(false, heroType, worldNum, ItemsDTO.World1Item12HelmetOfObedience));
 
                         dialogData.BigQuestChange1.SetAsCompleted(TaskBigs.E4_FindHelmet);
@@ -1549,10 +1549,10 @@ namespace Stores
                     return;
                 }
 
-                if (taskModel.QuestNum == 34)
+                if (taskModel.QuestNum == TasksDTO.World1Task23MayorQuest34)
                 {
                     TaskModel taskModel52 = RenlatiaLife.Tasks.GetTaskModel(worldNum, TasksDTO.World1Task52GetAccessToGov);
-                    if (taskModel52.QuestNum >= 9)
+                    if (taskModel52.QuestNum >= TasksDTO.World1Task52GetAccessToGovQuest9)
                     {
                         dialogData.AddDialogMsg(LevelContoller.C_SELF_NUMBER, RenlatiaLife.GetString("We’ve got access to the castle!", "Доступ к замку получили!"));
                         dialogData.AddDialogMsg(PercsDTO.World1Perc5, RenlatiaLife.GetString("Well done! Ask the officer about the further actions.", "Молодцы. Теперь, уточни дальнейшие действия у офицера."));
@@ -1560,7 +1560,7 @@ namespace Stores
                     }
 
                     TaskModel taskModel31 = RenlatiaLife.Tasks.GetTaskModel(worldNum, TasksDTO.World1Task31HarbosPower);
-                    if (taskModel31.QuestNum == 35)
+                    if (taskModel31.QuestNum == TasksDTO.World1Task31HarbosPowerQuest35)
                     {
                         dialogData.AddDialogMsg(LevelContoller.C_SELF_NUMBER, RenlatiaLife.GetString("How can we get access to the castle of the government?", "Как можно получить доступ к замку правительства?"));
                         dialogData.AddDialogMsg(PercsDTO.World1Perc5, RenlatiaLife.GetString("Talk to the chief of the market. He is the only person capable of accessing there!", "Это вам надо с начальником рынка общаться. Только он может дать туда доступ."));
@@ -1688,7 +1688,7 @@ namespace Stores
             if (taskLevel == 1)
             {
                 TaskModel taskModel23 = RenlatiaLife.Tasks.GetTaskModel(worldNum, TasksDTO.World1Task23Mayor);
-                if (taskModel23.QuestNum <= 2)
+                if (taskModel23.QuestNum <= TasksDTO.World1Task23MayorQuest2)
                 {
                     if (heroType == UserStateData.HeroTypes.Hero1)
                     {
@@ -1700,7 +1700,7 @@ namespace Stores
                         }
                         if (taskModel.QuestNum <= 0)
                         {
-                            if (taskModel23.QuestNum == 2)
+                            if (taskModel23.QuestNum == TasksDTO.World1Task23MayorQuest2)
                             {
                                 dialogData.IsSuccess = true;
                                 taskModel.QuestNum = TasksDTO.World1Task28AdditionalInfoTalkQuest2;
@@ -1723,7 +1723,7 @@ namespace Stores
                         dialogData.AddDialogMsg(LevelContoller.C_NOT_SELF_NUMBER, RenlatiaLife.GetString("Mmmm.. Kathy! But I have no time, I have to bring the documents from the farm.", "Мммм.. Катя! Но мне некогда, надо принести документы с фермы."));
                     }
                 }
-                else if (taskModel23.QuestNum == 3)
+                else if (taskModel23.QuestNum == TasksDTO.World1Task23MayorQuest3)
                 {
                     if (heroType == UserStateData.HeroTypes.Hero1)
                     {
@@ -1734,7 +1734,7 @@ namespace Stores
                         dialogData.AddDialogMsg(LevelContoller.C_NOT_SELF_NUMBER, RenlatiaLife.GetString("Mmmm.. Kathy! But I have no time.", "Мммм.. Катя! Но мне некогда."));
                     }
                 }
-                else if (taskModel23.QuestNum == 4)
+                else if (taskModel23.QuestNum == TasksDTO.World1Task23MayorQuest4)
                 {
                     if (heroType == UserStateData.HeroTypes.Hero1)
                     {
@@ -1922,7 +1922,7 @@ namespace Stores
                 }
 
                 TaskModel taskModel30 = RenlatiaLife.Tasks.GetTaskModel(worldNum, TasksDTO.World1Task30GuardPosition);
-                if (taskModel30.QuestNum == 9)
+                if (taskModel30.QuestNum == TasksDTO.World1Task30GuardPositionQuest9)
                 {
                     dialogData.AddDialogMsg(LevelContoller.C_SELF_NUMBER, RenlatiaLife.GetString("Wow, your pass work!", "Надо же, твой пропуск сработал."));
                     dialogData.AddDialogMsg(PercsDTO.World1Perc11, RenlatiaLife.GetString("Oh, I'll tell you a story.. How I..", "О, я расскажу тебе историю.. Как я.."));
@@ -1939,7 +1939,7 @@ namespace Stores
                     return;
                 }
 
-                if (taskModel30.QuestNum == 2)
+                if (taskModel30.QuestNum == TasksDTO.World1Task30GuardPositionQuest2)
                 {
                     dialogData.IsSuccess = true;
 
@@ -2205,7 +2205,7 @@ namespace Stores
                 }
 
                 TaskModel taskModel53 = RenlatiaLife.Tasks.GetTaskModel(worldNum, TasksDTO.World1Task53MillerFindTask);
-                if (taskModel53.QuestNum == 2)
+                if (taskModel53.QuestNum == TasksDTO.World1Task53MillerFindTaskQuest2)
                 {
                     dialogData.AddDialogMsg(LevelContoller.C_NOT_SELF_NUMBER, RenlatiaLife.GetString("What happened to the wool suppliers to the miller?", "И что случилось с поставками шерсти мельнику?"));
                     dialogData.AddDialogMsg(PercsDTO.World1Perc13, RenlatiaLife.GetString("My boxes are all broken. Previously, they were repaired by a woodcutter.", "Мои ящики все сломаны. Их раньше чинил дровосек."));
@@ -2439,7 +2439,7 @@ namespace Stores
                 }
 
                 var taskModel32 = RenlatiaLife.Tasks.GetTaskModel(worldNum, TasksDTO.World1Task32BataSoldierMeeting);
-                if (taskModel32.QuestNum == 6)
+                if (taskModel32.QuestNum == TasksDTO.World1Task32BataSoldierMeetingQuest6)
                 {
                     dialogData.IsSuccess = true;
 
@@ -2452,7 +2452,7 @@ namespace Stores
                     return;
                 }
 
-                if (taskModel.QuestNum == 4)
+                if (taskModel.QuestNum == TasksDTO.World1Task31HarbosPowerQuest4)
                 {
                     dialogData.AddDialogMsg(LevelContoller.C_SELF_NUMBER, RenlatiaLife.GetString("So how Jack can escape?", "Ну, так как можно Ивану сбежать?"));
                     dialogData.AddDialogMsg(PercsDTO.World1Perc9, RenlatiaLife.GetString("I need a soldier for help. Find a volunteer, please.", "Мне в помощь нужен солдат. Найди добровольца."));
@@ -2461,7 +2461,7 @@ namespace Stores
 
                 dialogData.IsSuccess = true;
 
-                dialogData.TasksForEnable.Add(taskModel.ChangeQuest(4));
+                dialogData.TasksForEnable.Add(taskModel.ChangeQuest(TasksDTO.World1Task31HarbosPowerQuest4));
                 dialogData.BigQuestChange1.SetAsNew(TaskBigs.E2_AccessEscapeFromBat);
 
                 dialogData.AddDialogMsg(LevelContoller.C_SELF_NUMBER, RenlatiaLife.GetString("I would like to request bail for my employee. He is imprisoned here..", "Можно я внесу залог за своего сотрудника? Его тут посадили.."));
@@ -2506,7 +2506,7 @@ namespace Stores
                 }
 
                 var taskModel28 = RenlatiaLife.Tasks.GetTaskModel(worldNum, TasksDTO.World1Task28AdditionalInfoTalk);
-                if (taskModel28.QuestNum >= 31)
+                if (taskModel28.QuestNum >= TasksDTO.World1Task28AdditionalInfoTalkQuest31)
                 {
                     dialogData.IsSuccess = true;
 
@@ -3013,7 +3013,7 @@ namespace Stores
                 if (taskModel.QuestNum == TasksDTO.World1Task53MillerFindTaskQuest3)
                 {
                     var taskModel51 = RenlatiaLife.Tasks.GetTaskModel(worldNum, TasksDTO.World1Task51RecommendToMarketChef);
-                    if (taskModel51.QuestNum == 2)
+                    if (taskModel51.QuestNum == TasksDTO.World1Task51RecommendToMarketChefQuest2)
                     {
                         dialogData.AddDialogMsg(heroIndex, RenlatiaLife.GetString("You’ll get your wool delivery.", "Все, будет тебе доставка шерсти."));
                         dialogData.AddDialogMsg(PercsDTO.World1Perc18, RenlatiaLife.GetString("Great, you’ll get your flour delivery to the market. ", "Отлично, будет вам доставка муки на рынок."));
