@@ -917,8 +917,8 @@ namespace Stores
             dialogData.IsSuccess = false;
 
             dialogData.IsSuccess = true;
-            dialogData.AddDialogMsg(3, RenlatiaLife.GetString("You can interact with other characters and interact with objects just ran up to them and pressing the action button.", "Ты можешь общаться с другими персонажами и взаимодействовать с предметами, просто подбежав к ним и нажав кнопку действия."));
-            dialogData.AddDialogMsg(3, RenlatiaLife.GetString("Remember, characters in this world can give clues that will help to solve problems. Do not be shy, talk! Good luck.", "Помни, персонажи в этом мире могут дать подсказки, которые помогут для решения задачи. Не стесняйся, общайся! Удачи."));
+            dialogData.AddDialogMsg(PercsDTO.World1Perc3, RenlatiaLife.GetString("You can interact with other characters and interact with objects just ran up to them and pressing the action button.", "Ты можешь общаться с другими персонажами и взаимодействовать с предметами, просто подбежав к ним и нажав кнопку действия."));
+            dialogData.AddDialogMsg(PercsDTO.World1Perc3, RenlatiaLife.GetString("Remember, characters in this world can give clues that will help to solve problems. Do not be shy, talk! Good luck.", "Помни, персонажи в этом мире могут дать подсказки, которые помогут для решения задачи. Не стесняйся, общайся! Удачи."));
 
             if (dialogData.IsSuccess)
             {
