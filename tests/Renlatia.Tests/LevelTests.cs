@@ -74,6 +74,9 @@ public class LevelTests
 		shown = Run("wait 50", "show");
 		Assert.Contains("quests: Go to the farm", shown);
 		Assert.DoesNotContain("Board1Message", shown);
+		// A line of a character the level has no data for is shown under the default name.
+		var lc = GameObject.FindGameObjectWithTag("LevelController").GetComponent<LevelContoller>();
+		Assert.Equal("Man", lc.GetTaskController().GetPercData(PercsDTO.World1Perc19 + 1).PercName);
 	}
 
 	[Fact]

@@ -567,7 +567,7 @@ namespace Stores
                 return new TaskDialogPercData { PercIndex = percIndex, PercName = RenlatiaLife.GetString("Harbos, fogner's leader", "Харбос, главарь фогнеров"), Pic = PercPic19 };
             }
 
-            return null;
+            return base.GetLevelPercData(percIndex);
         }
 
         public override TaskDialogData DoTaskDialog(TaskModel taskModel, UserStateData.HeroTypes heroType)
