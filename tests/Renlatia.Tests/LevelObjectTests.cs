@@ -143,6 +143,11 @@ public class LevelObjectTests
 		Assert.Contains("jumper Down", shown);
 		Assert.Contains("hero Rich at (-50, -42) standing", Go("Right Down", 80));
 		Assert.Contains("hero Rich at (-50, -48) standing", Go("Up Left", 80));
+		// A hero who came onto it while it was turning jumps once it has turned.
+		var jumper = Host.SceneObjects.First(o => o.name == "Jumper");
+		jumper.GetComponent<JumperLogic>().ChangeDirection(HeroMoveDirection.Up);
+		Host.SceneObjects.First(o => o.GetComponent<HeroMan>() != null).transform.localPosition = jumper.transform.localPosition;
+		Assert.Contains("hero Rich at (-70, -48) standing", Run("wait 80", "show"));
 	}
 
 	[Fact]

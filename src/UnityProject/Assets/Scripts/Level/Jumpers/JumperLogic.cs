@@ -94,6 +94,7 @@ public class JumperLogic : MonoBehaviour
 		}
 		if (this._inRotating)
 		{
+			this._onUpdateAccess = true;
 			return;
 		}
 		HeroMan hero = collider.gameObject.GetComponent<HeroMan>();
