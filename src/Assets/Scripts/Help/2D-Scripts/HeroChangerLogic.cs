@@ -79,7 +79,6 @@ public class HeroChangerLogic : MonoBehaviour {
 		if (!_onUpdateAccess) {
 			return;
 		}
-		_onUpdateAccess = false;
 		OnTouchDo(other);
 	}
 
