@@ -121,6 +121,11 @@ namespace UnityEngine
             return !(lhs == rhs);
         }
 
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
+        {
+            return a + (b - a) * Math.Clamp(t, 0f, 1f);
+        }
+
         internal static Vector3 Scale(Vector3 a, Vector3 b)
         {
             return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);

@@ -175,7 +175,10 @@ public class LevelTests
 	{
 		SavedLevel(() => { });
 		Assert.Contains("panel PanelHeroChanger shown", Run("key RightArrow", "wait 50", "show"));
-		Assert.Contains("hero Jack at (12, -120) standing; camera over (12, -120)", Run("key Space", "show"));
+		var shown = Run("key Space", "show");
+		Assert.Contains("hero Jack at (12, -120) standing", shown);
+		Assert.DoesNotContain("camera over (12, -120)", shown);
+		Assert.Contains("hero Jack at (12, -120) standing; camera over (12, -120)", Run("wait 50", "show"));
 		Assert.Contains("hero Jack at (20, -120) standing", Run("key DownArrow", "wait 30", "show"));
 		// A changer that is switched on while the hero stands on it (as task 28 does) offers the change then.
 		var changer = Host.SceneObjects.First(o => o.name == "HeroChangerJack").GetComponent<HeroChangerLogic>();

@@ -20,7 +20,8 @@ public class LevelCameraLogic : MonoBehaviour
 		float heroX = hero.transform.localPosition.x;
 		float camZ = heroZ;
 		float camX = heroX + 30f;
-		base.gameObject.transform.localPosition = new Vector3(camX, this._cameraPosition.y, camZ);
+		Vector3 camPos = new Vector3(camX, this._cameraPosition.y, camZ);
+		base.gameObject.transform.localPosition = withLerp ? Vector3.Lerp(base.gameObject.transform.localPosition, camPos, Time.deltaTime * this.MoveSpeed) : camPos;
 		this.RotateDo();
 	}
 
@@ -35,6 +36,8 @@ public class LevelCameraLogic : MonoBehaviour
 	private float _camClampTopY = 20f;
 
 	private float _camClampBottomY = 40f;
+
+	public float MoveSpeed = 5f;
 
 	public float RotateSpeed = 5f;
 
